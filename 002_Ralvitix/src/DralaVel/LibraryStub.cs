@@ -1,0 +1,9 @@
+namespace DralaVel
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class LibraryStub
+    {
+    }
+}

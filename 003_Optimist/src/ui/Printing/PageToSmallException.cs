@@ -1,0 +1,12 @@
+using System;
+
+namespace Optimist.ui.Printing
+{
+    /// <summary>
+    /// Exception that carries a message text only.
+    /// </summary>
+    class PageToSmallException : Exception
+    {
+        internal PageToSmallException(string p) : base(p) { }
+    }
+}
