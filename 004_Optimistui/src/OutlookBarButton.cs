@@ -6,13 +6,13 @@ using System.ComponentModel;
 namespace Optimist.ui
 {
 	/// <summary>
-	/// Not a control itself: the owning optOutlookBar draws it and repaints on every visual change.
+	/// Not a control itself: the owning PageNavigateButtons draws it and repaints on every visual change.
 	/// </summary>
 	public class OutlookBarButton
 	{
 		protected Image image;
 		protected object tag;
-		protected optOutlookBar parent;
+		protected PageNavigateButtons parent;
 		protected string text;
 		protected string name;
 		protected int height;
@@ -34,17 +34,17 @@ namespace Optimist.ui
 		public OutlookBarButton()
 		{
 			// Without a bar, setters that call parent.Invalidate would throw on null.
-			parent = new optOutlookBar();
+			parent = new PageNavigateButtons();
 			text = "";
 		}
 		
-		public OutlookBarButton(optOutlookBar parent)
+		public OutlookBarButton(PageNavigateButtons parent)
 		{
 			this.parent = parent;
 			text = "";
 		}
 		
-		internal optOutlookBar Parent
+		internal PageNavigateButtons Parent
 		{
 			get { return parent; }
 			set { parent = value; }
