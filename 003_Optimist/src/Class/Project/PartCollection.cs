@@ -12,7 +12,7 @@ namespace Optimist.Class.Project
     /// the list changed.
     /// </summary>
     [Serializable]
-    public class PartCollection : IPartCollection
+    public class PartCollection : IPartCollection, IOptimizableCollection
     {
         /// <summary>
         /// Parts are stored as IOptimizable, and IPart arguments are cast to it. Every part
