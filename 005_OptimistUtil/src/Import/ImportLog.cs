@@ -24,7 +24,7 @@ namespace Optimist.Util.Import
 
                 returnValue += Strings.T("{0} regels geimporteerd. ({1} stukken){2}", ImportedRows, ImportedParts, Environment.NewLine);
                 if (UnImportedRows > 0)
-                    returnValue += Strings.T("{0} regels niet geimporteerd. ({1} stukken)",
+                    returnValue += Strings.T("{0} regels niet geimporteerd. ({1} stukken){2}",
                         UnImportedRows, UnImportedParts, Environment.NewLine);
 
                 if (_lineLogs.Count > 0)
