@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Optimist.Class;
 using Optimist.Class.Project;
 using OptimistCore;
-using OptimistUtil;
+using Optimist.Util;
 
 namespace Optimist
 {

@@ -262,9 +262,9 @@ namespace Optimist
             Bitmap bitmapOut;
             try
             {
-                // 16 bits per pixel keeps the bitmap at half the size of a 32-bit one, which
-                // matters for heights up to the cap of about 32768 pixels.
-                bitmapOut = new Bitmap(pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height, PixelFormat.Format16bppRgb555);
+                // 32 bits per pixel: Mono's GDI+ cannot draw on a 16-bit bitmap nor show a 24-bit
+                // one. Heights go up to the cap of about 32768 pixels.
+                bitmapOut = new Bitmap(pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height, PixelFormat.Format32bppRgb);
             }
 
             catch (ArgumentException)

@@ -3,7 +3,6 @@
 using Optimist.Class;
 using Optimist.Class.Project;
 using Optimist.ui;
-using Optimist.Class.Pieces;
 using OptimistCore;
 using System;
 using System.Collections.Generic;
@@ -304,15 +303,15 @@ namespace Optimist
             {
                 case ValidationProblem.Problem_Type.NoTradelength:
                 case ValidationProblem.Problem_Type.InvalidTradelength:
-                    return ProfileFocusTarget.Tradelengths;
+                    return ProfileFocusTarget.FirstTradeLength;
                 case ValidationProblem.Problem_Type.TradeLengthToLong:
-                    return ProfileFocusTarget.TradeLength;
+                    return ProfileFocusTarget.longestTradeLength;
                 case ValidationProblem.Problem_Type.ToManyTradelengths:
-                    return ProfileFocusTarget.NextTradeLength;
+                    return ProfileFocusTarget.ExtraTradeLengths;
                 case ValidationProblem.Problem_Type.UnusableToLong:
-                    return ProfileFocusTarget.UnusableLength;
+                    return ProfileFocusTarget.Unusable;
                 default:
-                    return ProfileFocusTarget.None;
+                    return ProfileFocusTarget.none;
             }
         }
 
@@ -404,7 +403,10 @@ namespace Optimist
         {
             // Switches between two layouts: when the panel does not fit, it becomes a slide-out
             // behind btnMore; when it fits, it is docked beside the profile editor and btnMore is
-            // hidden. btnMore's visibility tells which layout is current.
+            // hidden. btnMore's visibility tells which layout is current. Autoscaling in
+            // InitializeComponent resizes the page before the profile editor exists.
+            if (ucProfileEdit1 == null)
+                return;
             bool fits = SubDialogsFit();
             if(ucSubDialogs.Visible && !fits && !btnMore.Visible)
             {
@@ -791,7 +793,7 @@ namespace Optimist
             this.mnuProfielToevoegen.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift)
                         | System.Windows.Forms.Keys.Add)));
             this.mnuProfielToevoegen.Size = new System.Drawing.Size(220, 22);
-            this.mnuProfielToevoegen.StandardIcon = Optimist.ui.optStdIcon.ToevoegenNieuw;
+            this.mnuProfielToevoegen.StandardIcon = Optimist.ui.optStdIcon.Add;
             this.mnuProfielToevoegen.Text = "&Profiel toevoegen";
             this.mnuProfielToevoegen.ToolTipText = "Profiel toevoegen";
             this.mnuProfielToevoegen.Click += new System.EventHandler(this.mnuProfielToevoegen_Click);
@@ -806,7 +808,7 @@ namespace Optimist
                         | System.Windows.Forms.Keys.MButton)
                         | System.Windows.Forms.Keys.RButton)));
             this.mnuProfielVerwijderen.Size = new System.Drawing.Size(220, 22);
-            this.mnuProfielVerwijderen.StandardIcon = Optimist.ui.optStdIcon.Verwijder;
+            this.mnuProfielVerwijderen.StandardIcon = Optimist.ui.optStdIcon.Delete;
             this.mnuProfielVerwijderen.Text = "&Profiel verwijderen";
             this.mnuProfielVerwijderen.ToolTipText = "Verwijder het geselecteerde profiel en alle bijbehorende stukken.";
             this.mnuProfielVerwijderen.Click += new System.EventHandler(this.mnuProfielVerwijderen_Click);
@@ -821,7 +823,7 @@ namespace Optimist
             this.mnuSorteer.Image = ((System.Drawing.Image)(resources.GetObject("mnuSorteer.Image")));
             this.mnuSorteer.Name = "mnuSorteer";
             this.mnuSorteer.Size = new System.Drawing.Size(220, 22);
-            this.mnuSorteer.StandardIcon = Optimist.ui.optStdIcon.Geen;
+            this.mnuSorteer.StandardIcon = Optimist.ui.optStdIcon.None;
             this.mnuSorteer.Text = "Comprimeer stukken";
             this.mnuSorteer.ToolTipText = "Voegt identieke stukken samen en sorteert op lengte";
             this.mnuSorteer.Click += new System.EventHandler(this.mnuSorteer_Click);

@@ -71,6 +71,9 @@ namespace Optimist.ui
 
                 case optStdIcon.Down:
                     return GetEmbeddedBitmap("down.png");
+
+                case optStdIcon.Options:
+                    return GetEmbeddedBitmap("Options.png");
                 default:
                     return new Bitmap(16, 16);
             }

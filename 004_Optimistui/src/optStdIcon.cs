@@ -27,7 +27,8 @@ namespace Optimist.ui
         Edit,
         Apply,
         Up,
-        Down 
+        Down,
+        Options
 
 	}
 }

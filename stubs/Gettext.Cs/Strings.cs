@@ -1,12 +1,12 @@
 // Stand-in for the Gettext.Cs library, written from its callers: only the members the program
 // calls. Texts are looked up in the gettext catalogue Optimist/<lang>.po beside the program, where
-// <lang> is the two-letter name of the current UI culture. "Beside the program" is the folder of
-// the entry assembly, or of this assembly when there is none (e.g. under a test host).
+// <lang> is the two-letter name of the current UI culture. "Beside the program" is the base folder
+// of the application domain, as the program finds its plug-ins and help texts (under a test host
+// the test folder, also when the assemblies run from shadow copies).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using System.Text;
 
 namespace Gettext.Cs
@@ -44,8 +44,7 @@ namespace Gettext.Cs
                 Dictionary<string, string> catalogue;
                 if (!_catalogues.TryGetValue(lang, out catalogue))
                 {
-                    Assembly program = Assembly.GetEntryAssembly() ?? typeof(Strings).Assembly;
-                    string file = Path.Combine(Path.GetDirectoryName(program.Location), "Optimist", lang + ".po");
+                    string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Optimist", lang + ".po");
                     catalogue = File.Exists(file) ? Read(file) : new Dictionary<string, string>();
                     _catalogues[lang] = catalogue;
                 }

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Optimist.Util.Import;
 using OptimistCore;
 using Xunit;
@@ -43,11 +42,6 @@ namespace Optimist.Tests.Util
             Assert.Equal(cut_type.NoCut, CutParser.ParseRight((object)new object()));
         }
 
-        private static string Report(ImportLog log)
-        {
-            return (string)typeof(ImportLog).GetProperty("report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(log);
-        }
-
         [Fact]
         public void LogMergesFollowingMessagesOfARowAndReportsThem()
         {
@@ -56,7 +50,7 @@ namespace Optimist.Tests.Util
             using (new CultureScope("nl-NL"))
             {
                 var log = new ImportLog { ImportedRows = 2, ImportedParts = 5 };
-                Assert.Equal("2 regels geimporteerd. (5 stukken)" + nl, Report(log));
+                Assert.Equal("2 regels geimporteerd. (5 stukken)" + nl, log.report);
                 Assert.False(log.HasWarnings);
 
                 log.UnImportedRows = 1;
@@ -68,7 +62,7 @@ namespace Optimist.Tests.Util
                 Assert.Equal(3, log.LineLogs.Count);
                 Assert.True(log.HasErrors);
                 Assert.Equal("2 regels geimporteerd. (5 stukken)" + nl + "1 regels niet geimporteerd. (3 stukken)" + nl
-                    + "Fouten:" + nl + "5\t a" + nl + "\t b" + nl + "6\t c" + nl + "5\t d" + nl, Report(log));
+                    + "Fouten:" + nl + "5\t a" + nl + "\t b" + nl + "6\t c" + nl + "5\t d" + nl, log.report);
             }
         }
     }

@@ -1,5 +1,5 @@
+using System;
 using System.IO;
-using System.Reflection;
 using Gettext.Cs;
 using Xunit;
 
@@ -37,9 +37,8 @@ msgstr ""Kear""
         [Fact]
         public void TranslatesFromTheCatalogueBesideTheProgram()
         {
-            // The lookup rule of the stand-in: the folder Optimist beside the entry assembly.
-            var program = Assembly.GetEntryAssembly() ?? typeof(Strings).Assembly;
-            var folder = Path.Combine(Path.GetDirectoryName(program.Location), "Optimist");
+            // The lookup rule of the stand-in: the folder Optimist beside the program.
+            var folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Optimist");
             bool made = !Directory.Exists(folder);
             var file = Path.Combine(folder, "fy.po");
             Directory.CreateDirectory(folder);

@@ -26,6 +26,8 @@ namespace Optimist.ui
 
         bool Focus();
 
+        int Right { get; }
+
       
 
        

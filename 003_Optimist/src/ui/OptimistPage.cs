@@ -12,8 +12,7 @@ using System.Drawing;
 using Optimist.ui.Pages;
 using Optimist.Class;
 
-using Optimist.Class.Validator;
-using Optimist.ui.Controls;
+using Optimist.Class.Validation;
 
 
 namespace Optimist.ui

@@ -41,7 +41,7 @@ namespace Optimist.ui
 
         /// <summary>
         /// This override has no re-entry guard and does not catch bitmap allocation failures, and
-        /// it uses 24 bits per pixel.
+        /// it uses 32 bits per pixel, as Mono's GDI+ does not show 24-bit bitmaps.
         /// </summary>
         protected override void RefreshOutput()
         {
@@ -58,7 +58,7 @@ namespace Optimist.ui
             // settings.
             AddStatisticsPrinter(myFont);
 
-            var bmp = new Bitmap(pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height, PixelFormat.Format24bppRgb);
+            var bmp = new Bitmap(pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height, PixelFormat.Format32bppRgb);
             Graphics g = Graphics.FromImage(bmp);
 
             // First calculate the height of the output
@@ -75,7 +75,7 @@ namespace Optimist.ui
                 pictureBox1.Height = height;
             // Created again after the height change, because the first bitmap only served for
             // measuring.
-            bmp = new Bitmap(pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height, PixelFormat.Format24bppRgb);
+            bmp = new Bitmap(pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height, PixelFormat.Format32bppRgb);
             g = Graphics.FromImage(bmp);
 
 

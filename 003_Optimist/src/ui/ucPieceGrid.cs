@@ -136,7 +136,7 @@ namespace Optimist.ui
                 // last line's bottom so pnlScroll can scroll the whole list.
                 oLine.Top = m_lstLines[oLine.Index - 1].Bottom;
             }
-            oLine.Changeline += new Optimist.Changeline(oLine_Changeline);
+            oLine.Changeline += new Optimist.ui.Changeline(oLine_Changeline);
             oLine.Changed += new EventHandler(oLine_Changed);
             oLine.Width = LineWidth();
             pnlLines.Height = oLine.Bottom;

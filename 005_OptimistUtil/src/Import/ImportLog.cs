@@ -16,7 +16,7 @@ namespace Optimist.Util.Import
         /// Builds the summary text: imported counts, skipped counts when there are any, then each
         /// logged row followed by its messages, one per line.
         /// </summary>
-        private string report
+        public string report
         {
             get
             {

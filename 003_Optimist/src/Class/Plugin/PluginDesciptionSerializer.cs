@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Optimist.Lib;
+using Ralvitix.Lib;
 using Optimist.Class.Plugin;
 
 namespace Optimist.Class.Plugin

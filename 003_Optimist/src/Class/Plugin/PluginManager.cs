@@ -84,7 +84,7 @@ namespace Optimist.Class.Plugin
                     {
                         app.Logger.Error(ex);
                         DeletePluginConfig();
-                        throw new ApplicationException(Gettext.Strings.T("Laden van plugins is mislukt.\nAlle extra plugins worden uitgeschakeld.\nHerstart Optimist AUB."));
+                        throw new ApplicationException(Gettext.Cs.Strings.T("Laden van plugins is mislukt.\nAlle extra plugins worden uitgeschakeld.\nHerstart Optimist AUB."));
                     }
                 }
             }
@@ -278,6 +278,9 @@ namespace Optimist.Class.Plugin
 
         private static string GetPluginDirectory()
         {
+            // A test host has no entry assembly; then the application's base folder is the program's.
+            if (Assembly.GetEntryAssembly() == null)
+                return AppDomain.CurrentDomain.BaseDirectory;
             return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
         }
 

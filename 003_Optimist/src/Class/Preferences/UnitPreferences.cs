@@ -23,10 +23,10 @@ namespace Optimist.Class.Preferences
             try
             {
                 this.UseSystemCurrency = true;
-                this.Units = OptimistCore.Units.CentiMeters;
+                this.Units = Optimist.Class.Units.Centimeter;
                 this.Notation = UnitNotation.Decimal;
                 this.PriceQty = 1.0f;
-                this.PriceUnits = OptimistCore.Units.Meters;
+                this.PriceUnits = Optimist.Class.Units.Meter;
                 // The system currency symbol is taken from the current culture's region. If that
                 // lookup fails, € is used.
                 this.CurrencySymbol = GetSystemCurrencySymbol();                
@@ -46,7 +46,7 @@ namespace Optimist.Class.Preferences
             catch { return "€"; }
         }
 
-        public OptimistCore.Units Units
+        public Optimist.Class.Units Units
         {
             get;
             set;
@@ -64,7 +64,7 @@ namespace Optimist.Class.Preferences
             set;
         }
 
-        public OptimistCore.Units PriceUnits
+        public Optimist.Class.Units PriceUnits
         {
             get;
             set;

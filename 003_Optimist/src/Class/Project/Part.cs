@@ -7,7 +7,7 @@ namespace Optimist.Class.Project {
   /// PropertyChanged only when the value really changes.
   /// </summary>
   [Serializable]
-  public class Part : IPart {
+  public class Part : IPart, System.ComponentModel.INotifyPropertyChanged {
     private string m_sTag;
     public string Tag {get{return m_sTag;} set{
       if (m_sTag != value) {

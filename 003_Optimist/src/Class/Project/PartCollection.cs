@@ -272,7 +272,7 @@ namespace Optimist.Class.Project
             List<IOptimizable> sorted = new List<IOptimizable>(_parts);
             List<IOptimizable> compressed = new List<IOptimizable>();
 
-            sorted.Sort();
+            sorted.Sort((a, b) => ((IComparable<IOptimizable>)a).CompareTo(b));
 
             for (int idx = sorted.Count - 1; idx > -1; idx--)
             {

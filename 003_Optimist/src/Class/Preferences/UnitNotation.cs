@@ -1,0 +1,10 @@
+namespace Optimist.Class
+{
+    /// <summary>
+    /// How unit values are written.
+    /// </summary>
+    public enum UnitNotation
+    {
+        Decimal
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Windows.Forms;
+using Optimist.TimeTrial;
+using Optimist.ui;
+using Optimist.ui.TimeTrial;
+using Xunit;
+
+namespace Optimist.Tests.App
+{
+    [Collection("Trial")]
+    public class TrialTests : IDisposable
+    {
+        private readonly FreshTrial _trial = new FreshTrial();
+
+        public void Dispose()
+        {
+            _trial.Dispose();
+        }
+
+        [Fact]
+        public void FirstStartRecordsTheTrial()
+        {
+            Assert.True(OptimLicense.IsNewTrialInstallation);
+            using (new ModalCloser())
+                new frmOptimist().Init(false);
+
+            Assert.Equal(DateTime.Today, OptimLicense.TrialStart);
+            var checker = new TrialChecker();
+            Assert.True(checker.CheckTrial());
+            Assert.Equal(TrialChecker.TRIAL_DAYS, checker.DaysLeft);
+        }
+
+        [Fact]
+        public void ExpiredTrialEndsTheStart()
+        {
+            var checker = new TrialChecker();
+            FreshTrial.Start(DateTime.Today.AddDays(1 - TrialChecker.TRIAL_DAYS));
+            Assert.True(checker.CheckTrial());
+            Assert.Equal(1, checker.DaysLeft);
+
+            DateTime expired = DateTime.Today.AddDays(-TrialChecker.TRIAL_DAYS);
+            FreshTrial.Start(expired);
+            Assert.False(checker.CheckTrial());
+            using (var closer = new ModalCloser())
+            {
+                Assert.False(new frmOptimist().Init(false));
+                Assert.StartsWith(nameof(frmTrialEnd), Assert.Single(closer.Seen));
+            }
+            Assert.Equal(expired, OptimLicense.TrialStart);
+        }
+
+        [Fact]
+        public void LicenceKeyAndExtensionCodeAreRefused()
+        {
+            foreach (Form form in new Form[] { new frmLicentie(), new frmTrialExtender() })
+                using (form)
+                {
+                    form.Show();
+                    foreach (Control box in form.Controls)
+                        if (box is TextBox)
+                            box.Text = "ABCD-1234";
+                    form.AcceptButton.PerformClick();
+                    Assert.NotEqual(DialogResult.OK, form.DialogResult);
+                    Assert.NotEqual("", form.Controls.Find("lblMessage", false)[0].Text);
+                }
+        }
+    }
+}
