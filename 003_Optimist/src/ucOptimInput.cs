@@ -295,7 +295,7 @@ namespace Optimist
         #region Validation methods
         /// <summary>
         /// Maps profile related problem types to the field of the profile editor that should
-        /// receive focus; any other type maps to None.
+        /// receive focus; any other type maps to none.
         /// </summary>
         private ProfileFocusTarget GetProfielFocusTarget(ValidationProblem.Problem_Type problem_Type)
         {
@@ -690,7 +690,7 @@ namespace Optimist
                 return true;
             }
 
-            // GetProfielFocusTarget yields None for problem types it does not map; the profile
+            // GetProfielFocusTarget yields none for problem types it does not map; the profile
             // editor is then expected to return false so the grid is tried.
             if (ucProfileEdit1.Focus(GetProfielFocusTarget(validationProblem.ProbleemType)))
             {

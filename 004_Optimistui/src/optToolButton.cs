@@ -51,7 +51,9 @@ namespace Optimist.ui
         {
             base.OnEnabledChanged (e);
             // The inequality check stops endless recursion when the menu item sets Enabled back.
-            if (m_mnuItem != null && m_mnuItem.Enabled != this.Enabled)
+            // A change that comes from a disabled parent (Mono disables the owner form while a
+            // modal dialog shows) is not the button's own and is not passed on.
+            if (m_mnuItem != null && m_mnuItem.Enabled != this.Enabled && (Parent == null || Parent.Enabled))
             {
                 m_mnuItem.Enabled = this.Enabled;
             }

@@ -46,6 +46,8 @@ namespace Optimist.Tests.App
                     pages.Buttons.Cast<PageNavigateButton>().Select(b => b.Text));
 
                 typeof(frmOptimist).GetField("_projectFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, file);
+                // The trial status was shown modally: the linked menu items and buttons stay enabled.
+                Assert.True(project.DropDownItems["mnuSave"].Enabled);
                 project.DropDownItems["mnuSave"].PerformClick();
                 var status = (StatusStrip)form.Controls.Find("statusStrip1", true)[0];
                 Assert.Equal(file + " saved.", status.Items["lblStatus"].Text);
