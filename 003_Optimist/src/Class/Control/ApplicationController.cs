@@ -58,11 +58,8 @@ namespace Optimist.Class.Control
             OptimFout.Logger = _logger;
             ErrorHandler = new OptimFout();
 
-            JobFactory jobFactory = new JobFactory();
-            jobFactory.PartFactory = new PartFactory();
-            jobFactory.RestBarFactory = new RestBarFactory();
+            // The project factory brings its job, piece and leftover-bar factories.
             ProjectFactory = new ProjectFactory();
-            ProjectFactory.JobFactory = jobFactory;
 
             _controlFactory = new OptimistControlFactory();
             _calculator = new OptimistCalculator();
