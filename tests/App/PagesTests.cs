@@ -128,6 +128,48 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
+        public void CutListPassesOverAProfileWithoutPieces()
+        {
+            App.Project = new Project();
+            AddJob(App.Project, "Leeg", new double[] { 6000 });
+            AddJob(App.Project, "A", new double[] { 6000 }, 2, 2900);
+            var printed = new List<string>();
+            using (var closer = new ModalCloser())
+            {
+                WithPage(OptimistPage.EnumPageType.Zaaglijst, App.Project, (page, form) =>
+                {
+                    var cutList = (ucCutList)page;
+                    cutList.PrintSamenvatting += (s, e) => printed.Add(e.Job.Profile.Name);
+                    cutList.Recalculate();
+                });
+                Assert.Empty(closer.Seen);
+            }
+            Assert.Equal(new[] { "A" }, printed.Distinct());
+        }
+
+        [Fact]
+        public void EmptiedPieceAndLeftoverLinesLeaveTheJob()
+        {
+            var project = new Project();
+            App.Project = project;
+            IJob job = AddJob(project, "A", new double[] { 6000 }, 2, 1500, 1, 800);
+            job.RestBars.Add(App.ProjectFactory.JobFactory.RestBarFactory.CreateBar(2, 300));
+            job.RestBars.Add(App.ProjectFactory.JobFactory.RestBarFactory.CreateBar(1, 500));
+            WithPage(OptimistPage.EnumPageType.Stukken, project, (page, form) =>
+            {
+                Control piece = Find(page, "ucPieceGrid1").Controls.Find("ucPieceLine", true)[0];
+                Find(piece, "txtQty").Text = "";
+                Control rest = Find(page, "ucRestGrid1").Controls.Find("ucRestLine", true)[0];
+                Find(rest, "txtQty1").Text = "";
+                Find(rest, "txtLength1").Text = "";
+                page.EndEdit();
+                Assert.Equal("1x800", string.Join(" ", job.InputParts.Select(p => p.Quantity + "x" + p.Length)));
+                Assert.Equal("1x500", string.Join(" ", job.RestBars.Select(r => r.Quantity + "x" + r.Length)));
+                Assert.True(new ProjectValidator().Validate(project));
+            });
+        }
+
+        [Fact]
         public void OrderListGivesTheBarsPerTradeLengthAndTheStatistics()
         {
             IProject project = TwoProfiles();

@@ -78,6 +78,7 @@ namespace Optimist.ui
         private float Print(Graphics graphics, ref RectangleF printArea, ref bool partCompleted, bool justMeasure, ref int currentCutList, ref int currentSolution, ref int currentJob)
         {
             float printHoogte = 0;
+            currentJob = SkipJobsWithoutCutLists(currentJob);
             // Done when all jobs are past, or the last job has no cut list left to print.
             if (currentJob >= _project.Jobs.Count || (currentJob == _project.Jobs.Count - 1 && currentCutList >= _project.Jobs[currentJob].Optimized.CutLists.Count))
             {
@@ -86,8 +87,8 @@ namespace Optimist.ui
             }
 
             float headerHoogte = 0;
-            // Assumes the current job has a cut list at currentCutList; a job with no cut lists
-            // throws here.
+            // The current job has a cut list at currentCutList: jobs with no cut lists (no pieces)
+            // are passed over.
             IPartCutList activeCutList = _project.Jobs[currentJob].Optimized.CutLists[currentCutList];
 
             if (_solutionPrinter == null)
@@ -146,11 +147,11 @@ namespace Optimist.ui
                 {
                     //De solution samenvatting past, dus mag eea worden geprint.
                     printHoogte += PrintSamenvatting(graphics, ref printArea, _project.Jobs[currentJob], activeCutList, justMeasure);
-                    // After the last cut list of a job, move to the next job and restart at its
-                    // first cut list.
+                    // After the last cut list of a job, move to the next job with cut lists and
+                    // restart at its first cut list.
                     if (currentCutList == _project.Jobs[currentJob].Optimized.CutLists.Count - 1)
                     {
-                        currentJob += 1;
+                        currentJob = SkipJobsWithoutCutLists(currentJob + 1);
                         currentCutList = 0;
                         currentSolution = 0;
                     }
@@ -171,6 +172,13 @@ namespace Optimist.ui
             // Reached only once every job has been printed.
             partCompleted = true;
             return printHoogte;
+        }
+
+        private int SkipJobsWithoutCutLists(int job)
+        {
+            while (job < _project.Jobs.Count && _project.Jobs[job].Optimized.CutLists.Count == 0)
+                job += 1;
+            return job;
         }
 
         private RectangleF ShortenArea(RectangleF printArea, float printHoogte)

@@ -266,10 +266,10 @@ namespace Optimist.ui
             {
                 return;
             }
-            // The collection is rebuilt from the lines only when something differs, so an
-            // unchanged grid keeps its StateId. Lines with zero quantity or zero length are
-            // dropped.
-            if (PiecesChanged())
+            // The collection is rebuilt from the lines only when something differs or a line was
+            // emptied, so an unchanged grid keeps its StateId. Lines with zero quantity or zero
+            // length are dropped. PiecesChanged writes the lines into the pieces they hold first.
+            if (PiecesChanged() || m_colInputPieces.Any(p => p.Quantity == 0 || p.Length == 0))
             {
                 m_colInputPieces.Clear();
                 IPart piece;

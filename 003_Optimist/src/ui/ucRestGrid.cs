@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 using Optimist.Class.Factory;
@@ -158,7 +159,9 @@ namespace Optimist.ui {
         internal void EndEdit() {
             if (m_colInputPieces == null) { return; }
 
-            if (PiecesChanged()) {
+            // The lines edit the bars they hold, so PiecesChanged sees no change in an emptied
+            // line; it is dropped all the same.
+            if (PiecesChanged() || m_colInputPieces.Any(p => p.Quantity == 0 || p.Length == 0)) {
                 m_colInputPieces.Clear();
                 foreach (ucRestLine oLine in m_lstLines) {
                     if (oLine.Quantity != 0 && oLine.Length != 0) {
