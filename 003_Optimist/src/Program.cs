@@ -21,12 +21,15 @@ namespace Optimist
                 string project = null;
                 var loadTests = false;
 
-                // Switch names are compared case-insensitively. Every argument except /LOADTESTS
-                // is stored as the project, so the last such argument wins.
+                // Switch names are compared case-insensitively. Every argument except the two
+                // switches is stored as the project, so the last such argument wins.
                 foreach (var arg in args)
                 {
                     if (arg != null && arg.ToUpper() == "/VERBOSEERROR")
+                    {
                         ui.OptimFout.ShowVerboseErrors = true;
+                        continue;
+                    }
                     if (arg != null && arg.ToUpper() == "/LOADTESTS")
                     {
                         loadTests = true;
@@ -62,7 +65,7 @@ namespace Optimist
         private static void SetLanguage()
         {
             var language = GetPreferenceLanguage();
-            if (language == null)
+            if (string.IsNullOrEmpty(language))
             {
                 // language setting is default.
                 // No setting stored yet

@@ -120,6 +120,28 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
+        public void StoredEmptyLanguageKeepsTheMachinesLanguage()
+        {
+            string stored = Settings.Default.Language;
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            // Not a new installation, with the Language that a settings save writes when none was chosen.
+            using (new FreshTrial())
+                try
+                {
+                    Settings.Default.Language = "";
+                    Thread.CurrentThread.CurrentUICulture = new CultureInfo("nl-NL");
+                    typeof(frmOptimist).Assembly.GetType("Optimist.Program")
+                        .GetMethod("SetLanguage", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                    Assert.Equal("nl", Thread.CurrentThread.CurrentUICulture.Name);
+                }
+                finally
+                {
+                    Settings.Default.Language = stored;
+                    Thread.CurrentThread.CurrentUICulture = culture;
+                }
+        }
+
+        [Fact]
         public void PluginManagerSavesAChangedSelectionOnlyOnOk()
         {
             // Application.ProductVersion as the program reads it: its own, without an entry assembly.

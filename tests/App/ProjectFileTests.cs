@@ -1,11 +1,13 @@
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Optimist.Class;
 using Optimist.Class.Control;
 using Optimist.Class.Factory;
 using Optimist.Class.Project;
 using Optimist.StandardProfilePlugin;
+using Optimist.ui;
 using OptimistCore;
 using Xunit;
 
@@ -99,24 +101,33 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
-        public void FileThatIsNoProjectIsRefusedWithAnError()
+        public void FileThatIsNoProjectIsRefusedAndSaveKeepsTheOpenFile()
         {
-            var app = CreateApplication();
-            IProject open = app.Project;
-            string file = Path.GetTempFileName();
+            string own = Path.GetTempFileName(), file = Path.GetTempFileName();
             try
             {
-                // Not XML, and XML of something else.
+                Assert.True(CreateApplication().SaveProject(own));
+                ApplicationController app;
+                frmOptimist form = StartTests.Started(out app, own);
+                IProject open = app.Project;
+                // As Project > Open hands on the chosen file: not XML, and XML of something else.
+                MethodInfo openProject = typeof(frmOptimist).GetMethod("OpenProject", BindingFlags.Instance | BindingFlags.NonPublic);
                 foreach (string content in new[] { "Geen project", "<Profiles />" })
                 {
                     File.WriteAllText(file, content);
-                    var error = Assert.Throws<OptimistException>(() => app.LoadProject(file));
-                    Assert.Contains(file, error.Message);
+                    var error = Assert.Throws<TargetInvocationException>(() => openProject.Invoke(form, new object[] { file }));
+                    Assert.Contains(file, Assert.IsType<OptimistException>(error.InnerException).Message);
                     Assert.Same(open, app.Project);
                 }
+
+                File.Delete(own);
+                StartTests.ProjectMenu(form, "mnuSave").PerformClick();
+                Assert.True(File.Exists(own));
+                Assert.Equal("<Profiles />", File.ReadAllText(file));
             }
             finally
             {
+                File.Delete(own);
                 File.Delete(file);
             }
         }

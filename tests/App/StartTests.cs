@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Gettext.Cs;
 using Microsoft.Win32;
+using Optimist.Class;
 using Optimist.Class.Control;
 using Optimist.Class.Project;
 using Optimist.ui;
@@ -18,21 +19,138 @@ namespace Optimist.Tests.App
     [Collection("Trial")]
     public class StartTests
     {
+        /// <summary>
+        /// The main window after Init, as Program.Main starts it, and its controller.
+        /// </summary>
+        internal static frmOptimist Started(out ApplicationController app, string project = null)
+        {
+            // Not disposed: OptimistPageFactory keeps the page for the next window.
+            var form = new frmOptimist { StartupProject = project };
+            using (var closer = new ModalCloser())
+                Assert.True(form.Init(false), string.Join("; ", closer.Seen));
+            app = (ApplicationController)typeof(frmOptimist)
+                .GetField("_applicationController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            return form;
+        }
+
+        /// <summary>
+        /// An item of the main window's Project menu.
+        /// </summary>
+        internal static ToolStripItem ProjectMenu(frmOptimist form, string name)
+        {
+            var menu = (MenuStrip)form.Controls.Find("menuStrip1", true)[0];
+            return ((ToolStripMenuItem)menu.Items["bestandToolStripMenuItem"]).DropDownItems[name];
+        }
+
         [Fact]
         public void InitStartsANewProjectOnTheProjectPage()
         {
-            // Not disposed: OptimistPageFactory keeps the page for the next window.
-            var form = new frmOptimist();
-            using (var closer = new ModalCloser())
-                Assert.True(form.Init(false), string.Join("; ", closer.Seen));
+            ApplicationController app;
+            frmOptimist form = Started(out app);
 
             var pages = ((SplitContainer)form.Controls.Find("splitContainer1", true)[0]).Panel2.Controls;
             Assert.IsType<ucProject>(Assert.Single(pages.Cast<Control>()));
-            var app = (ApplicationController)typeof(frmOptimist)
-                .GetField("_applicationController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
             IJob job = Assert.Single(app.Project.Jobs);
             Assert.Equal(Strings.T("Nieuw profiel"), job.Profile.Name);
             Assert.False(app.Project.IsDirty);
+        }
+
+        [Fact]
+        public void VerboseErrorSwitchBesideAProjectStartsThatProject()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "optimist-switch-" + Guid.NewGuid().ToString("N") + ".opj");
+            Assert.True(ProjectFileTests.CreateApplication().SaveProject(file));
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            // In a domain of its own, as the end of the main window disposes the pages that
+            // OptimistPageFactory keeps; the domain stays loaded, as in the missing plug-in test.
+            AppDomain domain = AppDomain.CreateDomain("main", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("file", file);
+                domain.DoCallBack(MainInThisDomain);
+                Assert.True((bool)domain.GetData("verbose"));
+                Assert.DoesNotContain("MessageBox", (string)domain.GetData("seen"));
+                Assert.Equal(Path.GetFileNameWithoutExtension(file) + Strings.T(" - Optimist"), (string)domain.GetData("caption"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+                File.Delete(file);
+            }
+        }
+
+        private static void MainInThisDomain()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            using (var closer = new ModalCloser())
+            using (var closeMain = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                // Closes the main window once it shows and its trial status is closed.
+                closeMain.Tick += (s, e) =>
+                {
+                    frmOptimist main = Application.OpenForms.OfType<frmOptimist>().FirstOrDefault(f => f.Visible);
+                    if (main != null && closer.Seen.Count > 0 && !Application.OpenForms.Cast<Form>().Any(f => f.Modal))
+                    {
+                        domain.SetData("caption", main.Text);
+                        main.Close();
+                        // Mono's loop in the test host goes on after the main window's
+                        // Application.Exit; the program itself ends there.
+                        Application.ExitThread();
+                    }
+                };
+                closeMain.Start();
+                typeof(frmOptimist).Assembly.EntryPoint.Invoke(null, new object[] { new[] { (string)domain.GetData("file"), "/VERBOSEERROR" } });
+                domain.SetData("verbose", OptimFout.ShowVerboseErrors);
+                domain.SetData("seen", string.Join("; ", closer.Seen));
+            }
+        }
+
+        [Fact]
+        public void PageMenusLeaveTheMainMenuWithTheirPage()
+        {
+            ApplicationController app;
+            frmOptimist form = Started(out app);
+            var pages = (PageNavigateButtons)form.Controls.Find("pageNavigateButtons1", true)[0];
+            var menu = (MenuStrip)form.Controls.Find("menuStrip1", true)[0];
+            Func<int> borrowed = () => menu.Items.Cast<ToolStripItem>().Count(i => "Borrowed".Equals(i.Tag));
+            pages.SelectButton("knopStukken");
+            Assert.Equal(1, borrowed());
+            pages.SelectButton("knopProject");
+            Assert.Equal(0, borrowed());
+            pages.SelectButton("knopStukken");
+            Assert.Equal(1, borrowed());
+            pages.SelectButton("knopProject");
+            Assert.Equal(0, borrowed());
+        }
+
+        [Fact]
+        public void NewAsksToSaveAChangedProjectThenGivesAFreshOne()
+        {
+            ApplicationController app;
+            frmOptimist form = Started(out app);
+            IProject changed = app.Project;
+            changed.AddNewJob("Kozijn");
+            using (var closer = new ModalCloser { Answer = DialogResult.No })
+            {
+                ProjectMenu(form, "mnuNew").PerformClick();
+                Assert.EndsWith(Strings.T("Wilt u dit project opslaan?"), Assert.Single(closer.Seen));
+            }
+            Assert.NotSame(changed, app.Project);
+            Assert.Equal(Strings.T("Nieuw profiel"), Assert.Single(app.Project.Jobs).Profile.Name);
+            Assert.False(app.Project.IsDirty);
+        }
+
+        [Fact]
+        public void PrintSaysItIsNotPossibleInThisVersion()
+        {
+            ApplicationController app;
+            frmOptimist form = Started(out app);
+            using (var closer = new ModalCloser())
+            {
+                ProjectMenu(form, "mnuPrint").PerformClick();
+                Assert.Equal("MessageBoxForm: " + Strings.T("Afdrukken is niet mogelijk in deze testversie.\nKoop de volledige versie als u wilt kunnen afdrukken."),
+                    Assert.Single(closer.Seen));
+            }
         }
 
         [Fact]
@@ -147,10 +265,19 @@ namespace Optimist.Tests.App
             }
         }
 
-        internal static void Start(DateTime day)
+        internal static void Start(string firstDay)
         {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(OptimLicense.KEY_FOLDER))
-                key.SetValue(OptimLicense.VALUE_TRIALSTART, day.ToString("yyyy-MM-dd"));
+                key.SetValue(OptimLicense.VALUE_TRIALSTART, firstDay);
+        }
+
+        internal static object Recorded
+        {
+            get
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(OptimLicense.KEY_FOLDER))
+                    return key.GetValue(OptimLicense.VALUE_TRIALSTART);
+            }
         }
 
         public void Dispose()
@@ -178,6 +305,8 @@ namespace Optimist.Tests.App
     {
         private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 50 };
         internal readonly List<string> Seen = new List<string>();
+        // The button to answer with; None closes the window.
+        internal DialogResult Answer = DialogResult.None;
 
         internal ModalCloser()
         {
@@ -188,7 +317,10 @@ namespace Optimist.Tests.App
                     // Mono's message box draws its text instead of holding it in a control.
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     Seen.Add(form.GetType().Name + ": " + (text != null ? text.GetValue(form) : form.Text));
-                    form.Close();
+                    if (Answer == DialogResult.None)
+                        form.Close();
+                    else
+                        form.DialogResult = Answer;
                 }
             };
             _timer.Start();

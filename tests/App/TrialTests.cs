@@ -31,22 +31,26 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
-        public void ExpiredTrialEndsTheStart()
+        public void TrialWithoutDaysLeftEndsTheStart()
         {
             var checker = new TrialChecker();
-            FreshTrial.Start(DateTime.Today.AddDays(1 - TrialChecker.TRIAL_DAYS));
+            Func<int, string> day = days => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
+            FreshTrial.Start(day(1 - TrialChecker.TRIAL_DAYS));
             Assert.True(checker.CheckTrial());
             Assert.Equal(1, checker.DaysLeft);
 
-            DateTime expired = DateTime.Today.AddDays(-TrialChecker.TRIAL_DAYS);
-            FreshTrial.Start(expired);
-            Assert.False(checker.CheckTrial());
-            using (var closer = new ModalCloser())
+            // Expired, a first day after today (the clock set back), and a first day that does not read.
+            foreach (string record in new[] { day(-TrialChecker.TRIAL_DAYS), day(1), "gisteren" })
             {
-                Assert.False(new frmOptimist().Init(false));
-                Assert.StartsWith(nameof(frmTrialEnd), Assert.Single(closer.Seen));
+                FreshTrial.Start(record);
+                Assert.False(checker.CheckTrial());
+                using (var closer = new ModalCloser())
+                {
+                    Assert.False(new frmOptimist().Init(false));
+                    Assert.StartsWith(nameof(frmTrialEnd), Assert.Single(closer.Seen));
+                }
+                Assert.Equal(record, FreshTrial.Recorded);
             }
-            Assert.Equal(expired, OptimLicense.TrialStart);
         }
 
         [Fact]

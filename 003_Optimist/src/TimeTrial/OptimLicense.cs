@@ -27,11 +27,16 @@ namespace Optimist
         }
 
         /// <summary>
-        /// True while no trial has been started for this user.
+        /// True while no trial has been started for this user: the record has no first day. A
+        /// first day that does not read is a trial all the same.
         /// </summary>
         internal static bool IsNewTrialInstallation
         {
-            get { return TrialStart == null; }
+            get
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KEY_FOLDER, false))
+                    return key == null || key.GetValue(VALUE_TRIALSTART) == null;
+            }
         }
 
         /// <summary>
@@ -44,7 +49,7 @@ namespace Optimist
         }
 
         /// <summary>
-        /// The recorded first day of the trial, or null when there is none.
+        /// The recorded first day of the trial, or null when there is none or it does not read.
         /// </summary>
         internal static DateTime? TrialStart
         {

@@ -15,12 +15,13 @@ namespace Optimist.TimeTrial
         internal int DaysLeft { get; private set; }
 
         /// <summary>
-        /// True while the trial has days left; without a trial record there are none.
+        /// True while the trial has days left; without a readable trial record, or with a first
+        /// day after today, there are none.
         /// </summary>
         internal bool CheckTrial()
         {
             DateTime? start = OptimLicense.TrialStart;
-            DaysLeft = start == null ? 0 : Math.Max(0, TRIAL_DAYS - (DateTime.Today - start.Value).Days);
+            DaysLeft = start == null || start.Value > DateTime.Today ? 0 : Math.Max(0, TRIAL_DAYS - (DateTime.Today - start.Value).Days);
             return DaysLeft > 0;
         }
     }

@@ -646,13 +646,15 @@ namespace Optimist.ui
         {
             if (list != null)
             {
-                // Walks backwards because each Add moves the item back to the page's collection
-                // and takes it off the main strip, which shifts the indexes above it.
+                // Walks backwards because each item is taken off the main strip, which shifts the
+                // indexes above it, and then moved back to the page's collection.
                 for (int i = this.MainMenuStrip.Items.Count - 1; i > -1; i -= 1)
                 {
                     if (this.MainMenuStrip.Items[i].Tag != null && this.MainMenuStrip.Items[i].Tag.ToString() == "Borrowed")
                     {
-                        list.Add(this.MainMenuStrip.Items[i]);
+                        ToolStripItem item = this.MainMenuStrip.Items[i];
+                        this.MainMenuStrip.Items.RemoveAt(i);
+                        list.Add(item);
                     }
                 }
             }
@@ -784,8 +786,8 @@ namespace Optimist.ui
             // Null or empty means the open dialog was cancelled, and nothing changes.
             if (!string.IsNullOrEmpty(sFile))
             {
-                _projectFile = sFile;
                 _applicationController.LoadProject(sFile);
+                _projectFile = sFile;
                 this.SetCaption();
                 SwitchFromResultPage(true);
 
