@@ -327,6 +327,7 @@ namespace Optimist.Tests.App
                     {
                         form.Show();
                         Application.DoEvents();
+                        Assert.True(form.Visible && form.IsHandleCreated, form.Name);
                         form.Close();
                     }
                 foreach (TestableUserControl testable in UiFactory.AllUserControls())
@@ -335,6 +336,7 @@ namespace Optimist.Tests.App
                         form.Controls.Add(testable.Control);
                         form.Show();
                         Application.DoEvents();
+                        Assert.True(testable.Control.Visible && testable.Control.IsHandleCreated, testable.Control.Name);
                         form.Close();
                     }
             }

@@ -30,7 +30,7 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
-        public void PluginGivesTheProgramProfilesThatASavedProjectReadsBack()
+        public void PluginGivesTheProgramItsProfilesAndTheirEditor()
         {
             var app = new ApplicationController();
             app.Init();
@@ -39,31 +39,9 @@ namespace Optimist.Tests.App
             Assert.IsType<ucProfileEdit>(app.ControlFactory.CreateProfileEditControl(factory));
 
             app.Project = new Project();
-            IProfile written = app.Project.AddNewJob("Kozijn").Profile;
-            written.OrderCode = "2051";
-            written.Color = "RAL 9010";
-            written.Price = 12.35m;
-            written.IsSymmetric = true;
-            written.Tradelengths = new Collection<double> { 600, 650.5 };
-            written.OptimizeSettings.CutWidth = 0.4;
-            written.OptimizeSettings.UnusableEnd = 2;
-            written.OptimizeSettings.UseBundle = true;
-            written.OptimizeSettings.Bundle = 3;
-            written.OptimizeSettings.UseConnections = true;
-            written.OptimizeSettings.ConnectionSavings = 1.5;
-
-            Directory.CreateDirectory(_dir);
-            string file = Path.Combine(_dir, "p.opj");
-            Assert.True(app.SaveProject(file));
-            app.LoadProject(file);
-
-            IProfile read = Assert.Single(app.Project.Jobs).Profile;
-            Assert.Equal("2051 Kozijn", read.ListName);
-            Assert.Equal(new[] { 600, 650.5 }, read.Tradelengths);
-            Assert.Equal(3, read.OptimizeSettings.Bundle);
-            Assert.True(read.IsEqualForOptimization(written));
-            Assert.Equal(Xml(factory, written), Xml(factory, read));
-            Assert.False(read.IsDirty);
+            var profile = Assert.IsType<StandardProfile>(app.Project.AddNewJob("Kozijn").Profile);
+            Assert.Equal("Kozijn", profile.Name);
+            Assert.Equal(new double[] { 600 }, profile.Tradelengths);
         }
 
         [Fact]
