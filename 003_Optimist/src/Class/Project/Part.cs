@@ -37,6 +37,9 @@ namespace Optimist.Class.Project {
       get { return m_CutLeft; }
       set {
         if (m_CutLeft != value) {
+          if (m_CutLeft is System.ComponentModel.INotifyPropertyChanged) {
+            ((System.ComponentModel.INotifyPropertyChanged)m_CutLeft).PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(Part_PropertyChanged);
+          }
           m_CutLeft = value;
           // Changes inside the cut are forwarded as a "Cut" change on this part.
           if (m_CutLeft is System.ComponentModel.INotifyPropertyChanged) {
@@ -52,6 +55,9 @@ namespace Optimist.Class.Project {
       get { return m_CutRight; }
       set {
         if (m_CutRight != value) {
+          if (m_CutRight is System.ComponentModel.INotifyPropertyChanged) {
+            ((System.ComponentModel.INotifyPropertyChanged)m_CutRight).PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(Part_PropertyChanged);
+          }
           m_CutRight = value;
           if (m_CutRight is System.ComponentModel.INotifyPropertyChanged) {
             ((System.ComponentModel.INotifyPropertyChanged)m_CutRight).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(Part_PropertyChanged);
@@ -176,7 +182,9 @@ namespace Optimist.Class.Project {
       // New Cut objects of the same type are made, so unlike CreateCopy this part shares no cuts
       // with the source.
       this.m_CutLeft = new Cut(piece.CutLeft.Type);
+      ((System.ComponentModel.INotifyPropertyChanged)m_CutLeft).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(Part_PropertyChanged);
       this.m_CutRight = new Cut(piece.CutRight.Type);
+      ((System.ComponentModel.INotifyPropertyChanged)m_CutRight).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(Part_PropertyChanged);
     }
     public override bool Equals(object obj) {
       Part p;
@@ -236,6 +244,8 @@ namespace Optimist.Class.Project {
           return 1;
         } else if (this.Tag == null && ((Part)other).Tag == null) {
           return 0;
+        } else if (((Part)other).Tag == null) {
+          return -1;
         }
         return this.Tag.CompareTo(((Part)other).Tag);
       }

@@ -1,0 +1,27 @@
+using System.Linq;
+using Optimist.Class;
+using Optimist.Class.Project;
+using OptimistCore;
+using Xunit;
+
+namespace Optimist.Tests.App
+{
+    // Serial with the other tests that start the application.
+    [Collection("Trial")]
+    public class ModelTests
+    {
+        [Fact]
+        public void TaggedAndUntaggedPartsCompareConsistentlyAndEqualOnesMerge()
+        {
+            var tagged = new Part { Length = 100, Quantity = 1, Tag = "A" };
+            var untagged = new Part { Length = 100, Quantity = 1 };
+            Assert.Equal(-untagged.CompareTo(tagged), tagged.CompareTo(untagged));
+
+            var parts = new PartCollection();
+            parts.Add((IPart)tagged);
+            parts.Add((IPart)untagged);
+            parts.Add((IPart)new Part { Length = 100, Quantity = 2, Tag = "A" });
+            Assert.Equal(new[] { 1, 3 }, parts.CreateCompressed().Select((IPart p) => p.Quantity).OrderBy(q => q));
+        }
+    }
+}
