@@ -23,5 +23,23 @@ namespace Optimist.Tests.App
             parts.Add((IPart)new Part { Length = 100, Quantity = 2, Tag = "A" });
             Assert.Equal(new[] { 1, 3 }, parts.CreateCompressed().Select((IPart p) => p.Quantity).OrderBy(q => q));
         }
+
+        [Fact]
+        public void EditsOfAnAssignedRestBarCollectionReachTheJob()
+        {
+            IJob job = ProjectFileTests.CreateApplication().Project.AddNewJob("Rest");
+            var old = job.RestBars;
+            job.RestBars = new RestBarCollection();
+            job.IsOptimized = true;
+            job.ResetDirty();
+            int state = job.StateId;
+
+            old.Add(new RestBar { Length = 300, Quantity = 1 });
+            Assert.Equal(state, job.StateId);
+            job.RestBars.Add(new RestBar { Length = 300, Quantity = 1 });
+            Assert.False(job.IsOptimized);
+            Assert.True(job.IsDirty);
+            Assert.NotEqual(state, job.StateId);
+        }
     }
 }

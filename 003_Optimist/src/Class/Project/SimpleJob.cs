@@ -15,15 +15,14 @@ namespace Optimist.Class.Project
         #region Constructor
 
         /// <summary>
-        /// RestBars is assigned through the property, which only stores the value, so the handler
-        /// below is attached to the collection created by the field initializer.
+        /// RestBars is assigned through the property, which moves the change handler to the new
+        /// collection.
         /// </summary>
         public SimpleJob()
         {
             RestBars = new RestBarCollection();
             Optimized = new JobOptimization();
             ( (PartCollection)InputParts ).PropertyChanged += Pieces_Changed;
-            ( (RestBarCollection)_restStock ).PropertyChanged += Rest_PropertyChanged;
         }
 
         private void Profile_PropertyChanged( object sender, PropertyChangedEventArgs e )
@@ -152,7 +151,16 @@ namespace Optimist.Class.Project
         public IOptimizeTargetCollection RestBars
         {
             get { return _restStock; }
-            set { _restStock = value; }
+            set
+            {
+                if ( _restStock != null )
+                {
+                    ( (RestBarCollection)_restStock ).PropertyChanged -= Rest_PropertyChanged;
+                }
+
+                _restStock = value;
+                ( (RestBarCollection)_restStock ).PropertyChanged += Rest_PropertyChanged;
+            }
         }
 
         public IOptimizeTargetCollection LimitedStock { get; set; }
