@@ -41,5 +41,23 @@ namespace Optimist.Tests.App
             Assert.True(job.IsDirty);
             Assert.NotEqual(state, job.StateId);
         }
+
+        [Fact]
+        public void APartReplacedThroughTheIndexerIsWatchedInsteadOfTheOldOne()
+        {
+            var parts = new PartCollection();
+            var old = new Part { Length = 100, Quantity = 1 };
+            var replacement = new Part { Length = 200, Quantity = 1 };
+            parts.Add((IPart)old);
+            int state = parts.StateId;
+
+            parts[0] = replacement;
+            Assert.NotEqual(state, parts.StateId);
+            state = parts.StateId;
+            old.Length = 150;
+            Assert.Equal(state, parts.StateId);
+            replacement.Length = 250;
+            Assert.NotEqual(state, parts.StateId);
+        }
     }
 }

@@ -112,6 +112,11 @@ namespace Optimist.Class.Project
 
         public void Clear()
         {
+            foreach (IOptimizable part in _parts)
+            {
+                ((INotifyPropertyChanged)part).PropertyChanged -= Part_PropertyChanged;
+            }
+
             _parts.Clear();
 
             NotifyChanged("List");
@@ -220,7 +225,11 @@ namespace Optimist.Class.Project
             }
             set
             {
+                ((INotifyPropertyChanged)_parts[index]).PropertyChanged -= Part_PropertyChanged;
                 _parts[index] = (IOptimizable)value;
+                ((INotifyPropertyChanged)value).PropertyChanged += Part_PropertyChanged;
+
+                NotifyChanged("List");
             }
         }
 
@@ -245,7 +254,11 @@ namespace Optimist.Class.Project
             }
             set
             {
+                ((INotifyPropertyChanged)_parts[index]).PropertyChanged -= Part_PropertyChanged;
                 _parts[index] = value;
+                ((INotifyPropertyChanged)value).PropertyChanged += Part_PropertyChanged;
+
+                NotifyChanged("List");
             }
         }
 
