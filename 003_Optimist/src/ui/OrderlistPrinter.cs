@@ -94,7 +94,8 @@ namespace Optimist.ui
             if (_tlRowCount > 0 || _reststockRowCount > 0)
             {
                 // A table with no data rows, or one already finished on an earlier page, is marked
-                // complete so the other table can follow.
+                // complete so the other table can follow; the leftover table waits until the order
+                // table is complete.
                 if (_colPrinter != null && _tlRowCount > 0 && !_orderCompleted)
                 {
                     _colPrinter.SizeColumns(graphics, printArea.Width);
@@ -109,7 +110,7 @@ namespace Optimist.ui
                 else
                     _orderCompleted = true;
 
-                if (_colPrinterReststock != null && _reststockRowCount > 0 && !_restCompleted)
+                if (_orderCompleted && _colPrinterReststock != null && _reststockRowCount > 0 && !_restCompleted)
                 {
                     _colPrinterReststock.SizeColumns(graphics, printArea.Width);
                     height += PrintUtil.DrawHeaderString(graphics, Strings.T("Gebruikte restvoorraad"), BaseFont, true, ref printArea, true, alleenMeten);
@@ -118,7 +119,7 @@ namespace Optimist.ui
                     if (_restCompleted)
                         height += PrintLegeRegel(graphics, ref printArea, alleenMeten);
                 }
-                else
+                else if (_orderCompleted)
                     _restCompleted = true;
             }
             else
