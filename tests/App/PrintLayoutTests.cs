@@ -67,5 +67,28 @@ namespace Optimist.Tests.App
                 Assert.True(first + page.Top >= whole);
             }
         }
+
+        [Fact]
+        public void TooNarrowCutListSaysSo()
+        {
+            ApplicationController app = ProjectFileTests.CreateApplication();
+            AddJob(app, "A");
+            var page = new ucCutList { LengthFormatter = new UnitFormatter(app.Configuration.UnitSettings), OptimistCalculator = app.OptimistCalculator };
+            var status = new List<string>();
+            page.StatusMessage += (s, e) => { if (e.IsError) status.Add(e.Message); };
+            using (var closer = new ModalCloser())
+            using (var form = new Form { ClientSize = new Size(800, 600) })
+            {
+                page.Dock = DockStyle.Fill;
+                form.Controls.Add(page);
+                form.Show();
+                page.Project = app.Project;
+                page.StartEdit();
+                form.ClientSize = new Size(120, 600);
+                Application.DoEvents();
+                Assert.Empty(closer.Seen);
+            }
+            Assert.NotEmpty(status);
+        }
     }
 }

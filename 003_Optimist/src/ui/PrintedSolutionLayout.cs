@@ -27,9 +27,11 @@ namespace Optimist.ui
             // n pieces need n·PieceWidth + (n−1)·dash, so the dash is added back to the width
             // before dividing; e.g. (500 − 60 + 10) / (80 + 10) = 5.
             NrOfPiecesPerLine = (int)((width - offsetCols + dashWidth) / (piecePainter.PieceWidth + dashWidth));
+            // At least one piece column must fit; a narrower page is reported as too small.
+            if (NrOfPiecesPerLine < 1)
+                throw new Printing.PageToSmallException(Gettext.Cs.Strings.T("Pagina is te smal voor de zaaglijst."));
             PieceCols = new float[NrOfPiecesPerLine];
 
-            // At least one piece column must fit, or this index is out of range.
             PieceCols[0] = offsetCols;
             for (int i = 1; i < NrOfPiecesPerLine; i++)
             {
