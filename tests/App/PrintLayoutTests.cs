@@ -90,5 +90,24 @@ namespace Optimist.Tests.App
             }
             Assert.NotEmpty(status);
         }
+
+        [Fact]
+        public void WasteTextWrapsAlikeBesideAMargin()
+        {
+            ApplicationController app = ProjectFileTests.CreateApplication();
+            IJob job = AddJob(app, "A");
+            app.OptimistCalculator.OptimizeJobs(app.Project.Jobs);
+            IPartSolution bar = job.Optimized.CutLists[0].Solutions[0];
+            using (var bmp = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (Font font = PageFont())
+                // At some of these widths the waste text just misses the room left on its line.
+                for (int width = 200; width < 500; width++)
+                {
+                    var printer = new SolutionPrinter(g, font, width, new UnitFormatter(app.Configuration.UnitSettings));
+                    Assert.Equal(printer.CalculatePrintHeight(g, new RectangleF(0, 0, width, 1000), bar),
+                        printer.CalculatePrintHeight(g, new RectangleF(60, 0, width, 1000), bar));
+                }
+        }
     }
 }

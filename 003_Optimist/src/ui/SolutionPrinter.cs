@@ -81,7 +81,7 @@ namespace Optimist.ui
             // right edge; the column check comes first because PieceCols[col] would be out of
             // range there.
             if (col >= _solLayout.NrOfPiecesPerLine
-                || totalSize.Width > printArea.X + printArea.Width - _solLayout.PieceCols[col])
+                || totalSize.Width > printArea.Width - _solLayout.PieceCols[col])
             {
                 // past het verlies niet meer op deze lijn: nieuwe lijn
                 col = 0;
