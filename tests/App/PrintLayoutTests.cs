@@ -109,5 +109,27 @@ namespace Optimist.Tests.App
                         printer.CalculatePrintHeight(g, new RectangleF(60, 0, width, 1000), bar));
                 }
         }
+
+        [Fact]
+        public void PageMarginsKeepTheirMillimetresInInches()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            var settings = new OptimistPageSettings { MarginTop = 25.4, MarginBottom = 12.7, MarginLeft = 19.05, MarginRight = 6.35 };
+            try
+            {
+                using (var form = new frmPageSetting { PageSettings = settings })
+                {
+                    form.Show();
+                    ((Button)form.Controls["btnOk"]).PerformClick();
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { 25.4, 12.7, 19.05, 6.35 },
+                new[] { settings.MarginTop, settings.MarginBottom, settings.MarginLeft, settings.MarginRight }.Select(m => Math.Round(m, 6)));
+        }
     }
 }

@@ -136,10 +136,10 @@ namespace Optimist.ui.Printing
             {
                 this.rbStaand.Checked = true;
             }
-            this.txtBoven.Value = settings.MarginTop;
-            this.txtOnder.Value = settings.MarginBottom;
-            this.txtLinks.Value = settings.MarginLeft;
-            this.txtRechts.Value = settings.MarginRight;
+            this.txtBoven.Value = this.ToUiUnits(settings.MarginTop);
+            this.txtOnder.Value = this.ToUiUnits(settings.MarginBottom);
+            this.txtLinks.Value = this.ToUiUnits(settings.MarginLeft);
+            this.txtRechts.Value = this.ToUiUnits(settings.MarginRight);
             this.SetPaperSize(settings.PaperSizeName);
             this.SetSource(settings.PaperSourceName);
         }
@@ -172,16 +172,16 @@ namespace Optimist.ui.Printing
             settings.PaperSizeName = (string) this.cmbFormaat.SelectedItem;
         }
 
-        private double ToUiUnits(int p)
+        private double ToUiUnits(double p)
         {
             double num;
             if (this._isMetricUI)
             {
-                num = p / 0x3e8;
+                num = p;
             }
             else
             {
-                num = (int) ((p / 1000.0) / 25.4);
+                num = p / 25.4;
             }
             return num;
         }
