@@ -250,7 +250,8 @@ namespace Optimist.ui
             }
 
             //Print gewoon de summary zonder extra opmaak...
-            samenvatting = PrintUtil.DrawString(graphics, sText, _font, ref printArea, new StringFormat(StringFormatFlags.LineLimit), alleenMeten);
+            using (var format = new StringFormat(StringFormatFlags.LineLimit))
+                samenvatting = PrintUtil.DrawString(graphics, sText, _font, ref printArea, format, alleenMeten);
 
             // The area is only reduced when really drawing, so measuring leaves it unchanged.
             if (!alleenMeten)

@@ -126,7 +126,8 @@ namespace Optimist.ui
             {
                 // Neither table has data rows, so a single notice is printed and the part counts
                 // as done.
-                height = PrintUtil.DrawString(graphics, Strings.T("Geen profielen..."), _font, ref printArea, new StringFormat(StringFormatFlags.LineLimit), alleenMeten);
+                using (var format = new StringFormat(StringFormatFlags.LineLimit))
+                    height = PrintUtil.DrawString(graphics, Strings.T("Geen profielen..."), _font, ref printArea, format, alleenMeten);
                 partCompleted = true;
             }
 
@@ -146,7 +147,9 @@ namespace Optimist.ui
         {
             // One line of the base font; it is skipped when it does not fit, with a tolerance of
             // one unit.
-            float height = graphics.MeasureString("X", BaseFont, (int)printArea.Width, new StringFormat(StringFormatFlags.LineLimit)).Height;
+            float height;
+            using (var format = new StringFormat(StringFormatFlags.LineLimit))
+                height = graphics.MeasureString("X", BaseFont, (int)printArea.Width, format).Height;
             if (printArea.Height - height > -1)
             {
                 if (!alleenMeten)

@@ -92,7 +92,7 @@ namespace Optimist.ui.Printing
 		{
 			// Converts to hundredths of a millimetre, then divides by 100 to get millimetres.
 			// Example: a Display margin of 100 gives about 2540, so 25.4 mm.
-			double newMargin = PrinterUnitConvert.Convert(margin, sourcePrinterUnits, PrinterUnit.HundredthsOfAMillimeter)/100;
+			double newMargin = PrinterUnitConvert.Convert((double)margin, sourcePrinterUnits, PrinterUnit.HundredthsOfAMillimeter)/100;
 			return newMargin;
 		}
 

@@ -81,7 +81,9 @@ namespace Optimist.ui.Printing
 			{
 				height += PrintUtil.DrawHeaderString(graphics, Strings.T("Statistieken"), BaseFont, true, ref printArea, true, alleenmeten);
 				height += _colPrinter.Print(graphics, ref printArea, ref partCompleted, alleenmeten, ref _nextLine);
-				float lineHeight = graphics.MeasureString("X", BaseFont, (int)printArea.Width, new StringFormat(StringFormatFlags.LineLimit)).Height;
+				float lineHeight;
+				using (var format = new StringFormat(StringFormatFlags.LineLimit))
+					lineHeight = graphics.MeasureString("X", BaseFont, (int)printArea.Width, format).Height;
 				// The blank line after the table is added only when it still fits in the remaining
 				// area.
 				if (printArea.Height >= lineHeight)

@@ -429,6 +429,7 @@ namespace Optimist.ui.Printing
         protected override void OnLoad(EventArgs e)
         {
             this.DoGeneratedTranslation();
+            base.OnLoad(e);
         }
         
         /// <summary>
