@@ -258,6 +258,28 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
+        public void LinesSetToNothingHoldNothing()
+        {
+            IPart part = App.ProjectFactory.JobFactory.PartFactory.CreatePart();
+            part.Quantity = 2;
+            part.Length = 1500;
+            part.Tag = "x";
+            var line = new ucPieceLine(part) { PartFactory = App.ProjectFactory.JobFactory.PartFactory };
+            int events = 0;
+            line.Changed += (s, e) => events++;
+            line.EmptyChanged += (s, e) => events++;
+            line.Piece = null;
+            Assert.Null(line.Piece);
+            Assert.Equal(0, events);
+
+            var rest = new ucRestLine(App.ProjectFactory.JobFactory.RestBarFactory.CreateBar(2, 300));
+            rest.EmptyChanged += (s, e) => events++;
+            rest.Part = null;
+            Assert.Null(rest.Part);
+            Assert.Equal(0, events);
+        }
+
+        [Fact]
         public void MoreButtonSlidesTheSidePanelIn()
         {
             var project = new Project();

@@ -21,6 +21,7 @@ namespace Optimist.ui {
 
         private const int _leftMargin = 4;
         private IPart _piece;
+        private bool _clearing;
         private optNumericTextBox txtQty;
         private optNumericTextBox txtLength;
         private optTextBox txtTag;
@@ -127,7 +128,8 @@ namespace Optimist.ui {
             set {
                 // _piece is assigned before the editors are filled. When the TextChanged handlers
                 // fire, they then compare against the new piece, find no difference and raise no
-                // Changed.
+                // Changed. While a null piece clears the editors they are kept out, so they create
+                // no new part.
                 _piece = value;
                 if (value != null) {
                     txtQty.Value = value.Quantity;
@@ -135,10 +137,12 @@ namespace Optimist.ui {
                     txtCut.SetCutValue(value.CutLeft.Type, value.CutRight.Type);
                     txtTag.Text = value.Tag;
                 } else {
+                    _clearing = true;
                     txtQty.Value = 0;
                     txtLength.Value = 0;
                     txtCut.SetCutValue(cut_type.ct90, cut_type.ct90);
                     txtTag.Text = "";
+                    _clearing = false;
                 }
             }
         }
@@ -216,6 +220,9 @@ namespace Optimist.ui {
         #region Events 
 
         private void txtQty_TextChanged(object sender, EventArgs e) {
+            if (_clearing) {
+                return;
+            }
             // This is computed before a part is created, so the first input into an empty row
             // always counts as a change.
             bool updateParent = (
@@ -241,6 +248,9 @@ namespace Optimist.ui {
         }
 
         private void txtLength_TextChanged(object sender, EventArgs e) {
+            if (_clearing) {
+                return;
+            }
             bool updateParent = (
                 (_piece == null) || (_piece.Length != txtLength.Value));
             bool emptyChanged = false;
@@ -260,6 +270,9 @@ namespace Optimist.ui {
         }
 
         private void txtTag_TextChanged(object sender, EventArgs e) {
+            if (_clearing) {
+                return;
+            }
             bool updateParent = (
                 (_piece == null) || (_piece.Tag != txtTag.Text));
             bool emptyChanged = false;

@@ -16,6 +16,7 @@ namespace Optimist.ui {
         private EventHandler EmptyChangedHandler;
         private EventHandler ChangedHandler;
         private IOptimizeTarget _restBar;
+        private bool _clearing;
 
         public event ChangeRestline ChangeRestline {
             add {
@@ -114,6 +115,9 @@ namespace Optimist.ui {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void txtQty_TextChanged(object sender, EventArgs e) {
+            if (_clearing) {
+                return;
+            }
             // Zijn de Part en RestBar opeens een andere waarden
             bool bIsValueChanged = (_restBar == null || _restBar.Quantity != (int)txtQty1.Value);
 
@@ -157,6 +161,9 @@ namespace Optimist.ui {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void txtLength_TextChanged(object sender, EventArgs e) {
+            if (_clearing) {
+                return;
+            }
             // Zijn de Part en RestBar opeens een andere waarden
             bool bIsValueChanged = (_restBar == null || _restBar.Length != txtLength1.Value);
 
@@ -228,14 +235,17 @@ namespace Optimist.ui {
                 _restBar = value;
 
                 // _restBar is assigned before the boxes. Any TextChanged raised by these
-                // assignments then finds a bar and raises no EmptyChanged.
+                // assignments then finds a bar and raises no EmptyChanged. While a null bar clears
+                // the boxes they are kept out, so they create no new bar.
                 if (value != null) {
                     this.txtQty1.Value = value.Quantity;
                     this.txtLength1.Value = value.Length;
 
                 } else {
+                    _clearing = true;
                     this.txtQty1.Value = 0;
                     this.txtLength1.Value = 0;
+                    _clearing = false;
                 }
             }
         }
