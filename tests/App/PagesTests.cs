@@ -258,6 +258,21 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
+        public void ProblemOfAPieceWithoutALineFindsNoLine()
+        {
+            var project = new Project();
+            App.Project = project;
+            // A piece of no length gets no line, so the search runs on to the blank last line.
+            AddJob(project, "A", new double[] { 6000 }, 1, 1000, -1, 0);
+            WithPage(OptimistPage.EnumPageType.Stukken, project, (page, form) =>
+            {
+                var validator = new ProjectValidator();
+                Assert.False(validator.Validate(project));
+                Assert.False(page.Focus(validator.ValidationErrors.Single()));
+            });
+        }
+
+        [Fact]
         public void LinesSetToNothingHoldNothing()
         {
             IPart part = App.ProjectFactory.JobFactory.PartFactory.CreatePart();

@@ -336,7 +336,7 @@ namespace Optimist.ui
             {
                 foreach (ucPieceLine line in m_lstLines)
                 {
-                    if (line.Piece.Equals(validationProblem.Part))
+                    if (validationProblem.Part.Equals(line.Piece))
                     {
                         // Column 1 gets the focus for length problems and column 0 for a negative
                         // quantity. The method returns true only when a line holding the problem's
