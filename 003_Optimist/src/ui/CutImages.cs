@@ -56,6 +56,9 @@ namespace  Optimist.ui
                 gr.DrawImage(imageRight, new System.Drawing.Point(iLeftWidth, 0));
             }
 
+            gr.Dispose();
+            imageLeft?.Dispose();
+            imageRight?.Dispose();
             return bmp;
         }
 

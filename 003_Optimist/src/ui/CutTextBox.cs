@@ -86,6 +86,7 @@ namespace Optimist.ui
         {
             Graphics gr = CreateGraphics();
             gr.DrawImage( m_imgCut, GetImagePoint() );
+            gr.Dispose();
         }
 
         private Point GetImagePoint()
@@ -102,7 +103,9 @@ namespace Optimist.ui
         {
             m_cutLeft = cutLeft;
             m_cutRight = cutRight;
+            m_imgCut?.Dispose();
             m_imgCut = CutImages.GetImage( cutLeft, cutRight );
+            Invalidate();
         }
 
         internal cut_type GetLeftCutValue()
@@ -194,6 +197,7 @@ namespace Optimist.ui
                     {
                         m_cutLeft = CutComboControl.CutLeft;
                         m_cutRight = CutComboControl.CutRight;
+                        m_imgCut?.Dispose();
                         m_imgCut = CutImages.GetImage( m_cutLeft, m_cutRight );
                         Changed( this, null );
                     }

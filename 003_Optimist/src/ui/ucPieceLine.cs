@@ -102,6 +102,7 @@ namespace Optimist.ui {
                         0,
                         ClientSize.Width - 2,
                         Height - 1);                    
+                    g.Dispose();
                     break;
             }
         }

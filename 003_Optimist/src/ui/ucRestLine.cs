@@ -103,6 +103,7 @@ namespace Optimist.ui {
                     oGraphics.DrawLine(oPen, 0, 0, 0, this.Height - 1);
                     oGraphics.DrawLine(oPen, txtLength1.Left - _leftMargin, 0, txtLength1.Left - _leftMargin, this.Height - 1);
                     oGraphics.DrawLine(oPen, this.ClientSize.Width - _leftMargin, 0, this.ClientSize.Width - _leftMargin, this.Height - 1);
+                    oGraphics.Dispose();
                     break;
             }
         }
