@@ -48,6 +48,18 @@ namespace Optimist.ui
             };
         }
 
+        /// <summary>
+        /// The shared editor outlives the box it sits on, so it is taken off before the box goes.
+        /// </summary>
+        protected override void Dispose( bool disposing )
+        {
+            if ( disposing && _ucCut != null && _ucCut.Parent == this )
+            {
+                _ucCut.Parent = null;
+            }
+            base.Dispose( disposing );
+        }
+
         [DebuggerHidden()]
         protected override void WndProc( ref Message m )
         {

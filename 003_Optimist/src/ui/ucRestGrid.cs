@@ -150,6 +150,7 @@ namespace Optimist.ui {
 
         public void Clear() {
             pnlLines.Controls.Clear();
+            m_lstLines.ForEach(line => line.Dispose());
             m_lstLines.Clear();
         }
 
