@@ -33,6 +33,7 @@ namespace Optimist.ui
         private Label lblState;
         protected override void OnLoad(EventArgs e)
 	    {
+            base.OnLoad(e);
             DoGeneratedTranslation();
 	    }
         

@@ -302,6 +302,7 @@ namespace Optimist.ui {
         #endregion
 
         protected override void OnLoad(System.EventArgs e) {
+            base.OnLoad(e);
             DoGeneratedTranslation();
         }
 
