@@ -146,11 +146,15 @@ namespace Optimist
                 if (pictureBox1.Height != height)
                     pictureBox1.Height = height;
 
-                // The line below might resolve OutOfMemory exceptions:
-                // FIRST de Image op null zetten. Dus NIET: pictureBox1.Image.Dispose();
+                // The lines below might resolve OutOfMemory exceptions: the old image is taken off
+                // the picture box FIRST and disposed only then, never while the box still shows it.
+                Image oldImage = pictureBox1.Image;
                 pictureBox1.Image = null;
+                oldImage?.Dispose();
                 GC.Collect();
 
+                g.Dispose();
+                bmp.Dispose();
                 bmp = CreateBitmap();
                 if (bmp == null)
                     return;
@@ -178,6 +182,8 @@ namespace Optimist
 
                 // set the finished bitmap as image
                 pictureBox1.Image = bmp;
+                g.Dispose();
+                myFont.Dispose();
                 // Done after the new height is known, so the scrollbar range matches the image
                 // just shown.
                 SetScrollBar();
@@ -291,7 +297,7 @@ namespace Optimist
         {
             try {
                 // Scrolling moves the picture box up by the scroll value instead of redrawing it.
-                pictureBox1.Top = -vScrollBar1.Value;
+                pictureBox1.Top = -e.NewValue;
             } 
             catch (Exception ex)
             {

@@ -190,6 +190,22 @@ namespace Optimist.Tests.App
             });
         }
 
+        [Fact]
+        public void RedrawnListsReleaseTheImageTheyReplace()
+        {
+            IProject project = TwoProfiles();
+            foreach (var type in new[] { OptimistPage.EnumPageType.Zaaglijst, OptimistPage.EnumPageType.Bestellijst })
+                WithPage(type, project, (page, form) =>
+                {
+                    var picture = (PictureBox)Find(page, "pictureBox1");
+                    Image old = picture.Image;
+                    ((ucCutList)page).Recalculate();
+                    Assert.NotSame(old, picture.Image);
+                    // A disposed image has no size any more.
+                    Assert.Throws<ArgumentException>(() => old.Width);
+                });
+        }
+
         private static Control Find(Control parent, string name)
         {
             return parent.Controls.Find(name, true).Single();

@@ -75,6 +75,8 @@ namespace Optimist.ui
                 pictureBox1.Height = height;
             // Created again after the height change, because the first bitmap only served for
             // measuring.
+            g.Dispose();
+            bmp.Dispose();
             bmp = new Bitmap(pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height, PixelFormat.Format32bppRgb);
             g = Graphics.FromImage(bmp);
 
@@ -89,7 +91,11 @@ namespace Optimist.ui
             foreach (var printer2 in _extraPrinters)
                 printer2.PrintPage(g, ref area, ref no_overflow);
 
+            g.Dispose();
+            myFont.Dispose();
+            Image oldImage = pictureBox1.Image;
             pictureBox1.Image = bmp;
+            oldImage?.Dispose();
             SetScrollBar();
             SendPrintEnd();
         }
