@@ -41,6 +41,7 @@ namespace Optimist
         protected override void OnLoad(EventArgs e)
         {
             DoGeneratedTranslation();
+            base.OnLoad(e);
         }
 
         // BEGIN GENERATED [Generator="{4B491596-E4F3-44a3-A59E-BA307C3E761E}"]

@@ -14,6 +14,7 @@ namespace Optimist {
 
     protected override void OnLoad(EventArgs e) {
       DoGeneratedTranslation();
+      base.OnLoad(e);
     }
 
     /// <summary>

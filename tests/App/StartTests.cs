@@ -56,6 +56,25 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
+        public void ShownMainWindowRaisesLoad()
+        {
+            ApplicationController app;
+            frmOptimist form = Started(out app);
+            int loads = 0;
+            form.Load += (s, e) => loads++;
+            try
+            {
+                using (new ModalCloser())
+                    form.Show();
+                Assert.Equal(1, loads);
+            }
+            finally
+            {
+                form.Hide();
+            }
+        }
+
+        [Fact]
         public void VerboseErrorSwitchBesideAProjectStartsThatProject()
         {
             string file = Path.Combine(Path.GetTempPath(), "optimist-switch-" + Guid.NewGuid().ToString("N") + ".opj");

@@ -36,6 +36,7 @@ namespace Optimist.ui
         protected override void OnLoad(EventArgs e)
         {
             DoGeneratedTranslation();
+            base.OnLoad(e);
         }
 
         private void DoGeneratedTranslation()

@@ -34,6 +34,7 @@ namespace Optimist.ui.Pages
         protected override void OnLoad(EventArgs e)
             {
             DoGeneratedTranslation();
+            base.OnLoad(e);
             }
 
         private void DoGeneratedTranslation()
