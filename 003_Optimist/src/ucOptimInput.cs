@@ -600,11 +600,10 @@ namespace Optimist
         {
             ((ucPieceNavigation)NavigationMenu).StartEdit();
 
-            // StartEdit dereferences m_job without a null check, so a job must already be selected
-            // when the page is entered. When the job's StateId no longer matches the one captured
-            // by the last EndEdit or load, the job changed elsewhere and the editors are reloaded
-            // from it.
-            if (StateId != m_job.StateId)
+            // Without a selected job (none left, or none chosen) the editors stay cleared. When the
+            // job's StateId no longer matches the one captured by the last EndEdit or load, the job
+            // changed elsewhere and the editors are reloaded from it.
+            if (m_job != null && StateId != m_job.StateId)
             {
                 LoadJobData(m_job);
             }

@@ -193,9 +193,10 @@ namespace Optimist {
     private void ProfielVerwijderen(IJob job) {
       if (m_oProject != null && job != null && VerwijderenBevestigd(job.ToString())) {
         m_oProject.DeleteJob(job);
-        // SelectedIndex is read before the refresh, so it is the position the user had selected.
-        // RefreshList clamps it to the shorter list.
-        RefreshList(listBox1.SelectedIndex);
+        // Deleting the active job moves the selection to the one now at its position: SelectedIndex
+        // is read before the refresh, and RefreshList clamps it to the shorter list. Any other
+        // deleted job leaves the active one selected.
+        RefreshList(job == m_ActiveJob ? listBox1.SelectedIndex : -1);
       }
     }
 

@@ -143,6 +143,90 @@ namespace Optimist.Tests.App
         }
 
         [Fact]
+        public void PageActivatedAgainForItsTypeReplacesItselfAndItsMenus()
+        {
+            ApplicationController app;
+            frmOptimist form = Started(out app);
+            var pages = ((SplitContainer)form.Controls.Find("splitContainer1", true)[0]).Panel2.Controls;
+            var menu = (MenuStrip)form.Controls.Find("menuStrip1", true)[0];
+            // As a validation problem on the page shown brings that page up once more.
+            MethodInfo activate = typeof(frmOptimist).GetMethod("ActivatePage", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo status = typeof(OptimistPage).GetField("_statusMessage", BindingFlags.Instance | BindingFlags.NonPublic);
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    activate.Invoke(form, new object[] { OptimistPage.EnumPageType.Stukken, true });
+                    var page = Assert.IsType<ucOptimInput>(Assert.Single(pages.Cast<Control>()));
+                    Assert.Equal(1, menu.Items.Cast<ToolStripItem>().Count(m => "Borrowed".Equals(m.Tag)));
+                    // The window's status handler, once.
+                    Assert.Single(((Delegate)status.GetValue(page)).GetInvocationList());
+                }
+            }
+            finally
+            {
+                // The page and its menus outlive this window: they go back for the next one.
+                activate.Invoke(form, new object[] { OptimistPage.EnumPageType.Project, false });
+            }
+        }
+
+        [Fact]
+        public void PiecesPageOpensAgainAfterItsOnlyProfileIsDeleted()
+        {
+            ApplicationController app;
+            frmOptimist form = Started(out app);
+            var pages = (PageNavigateButtons)form.Controls.Find("pageNavigateButtons1", true)[0];
+            var menu = (MenuStrip)form.Controls.Find("menuStrip1", true)[0];
+            pages.SelectButton("knopStukken");
+            try
+            {
+                using (var closer = new ModalCloser { Answer = DialogResult.Yes })
+                {
+                    var profile = (ToolStripMenuItem)menu.Items.Cast<ToolStripItem>().Single(m => "Borrowed".Equals(m.Tag));
+                    profile.DropDownItems["mnuProfielVerwijderen"].PerformClick();
+                    Assert.Empty(app.Project.Jobs);
+                    pages.SelectButton("knopProject");
+                    pages.SelectButton("knopStukken");
+                    // The delete question alone, no error.
+                    Assert.StartsWith("MessageBoxForm: ", Assert.Single(closer.Seen));
+                }
+                var shown = ((SplitContainer)form.Controls.Find("splitContainer1", true)[0]).Panel2.Controls;
+                Assert.IsType<ucOptimInput>(Assert.Single(shown.Cast<Control>()));
+            }
+            finally
+            {
+                pages.SelectButton("knopProject");
+            }
+        }
+
+        [Fact]
+        public void DeletingAProfileAboveTheSelectedOneKeepsThatOneSelected()
+        {
+            ApplicationController app;
+            frmOptimist form = Started(out app);
+            IJob above = app.Project.Jobs[0], selected = app.Project.AddNewJob("B");
+            app.Project.AddNewJob("C");
+            var pages = (PageNavigateButtons)form.Controls.Find("pageNavigateButtons1", true)[0];
+            pages.SelectButton("knopStukken");
+            try
+            {
+                var list = (ListBox)form.Controls.Find("listBox1", true)[0];
+                list.SelectedItem = selected;
+                // As a right click on the profile above and its delete item.
+                ToolStripItem delete = list.ContextMenuStrip.Items["mnuItemVerwijderen"];
+                delete.Tag = above;
+                using (new ModalCloser { Answer = DialogResult.Yes })
+                    delete.PerformClick();
+                Assert.DoesNotContain(above, app.Project.Jobs);
+                Assert.Same(selected, list.SelectedItem);
+            }
+            finally
+            {
+                pages.SelectButton("knopProject");
+            }
+        }
+
+        [Fact]
         public void NewAsksToSaveAChangedProjectThenGivesAFreshOne()
         {
             ApplicationController app;

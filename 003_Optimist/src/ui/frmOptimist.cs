@@ -357,7 +357,7 @@ namespace Optimist.ui
 
         private void ActivatePage(OptimistPage.EnumPageType pageType, bool force = false)
         {
-            if (_currentpage != null && _currentpage.PageType != pageType)
+            if (_currentpage != null && (_currentpage.PageType != pageType || force))
             {
                 // EndEdit runs before the old page is detached so its pending input is written
                 // into the project while the page still exists.
