@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -12,6 +13,7 @@ using Optimist.Class.Printing;
 using Optimist.Properties;
 using Optimist.StandardProfilePlugin;
 using Optimist.ui;
+using Optimist.ui.Pages;
 using Optimist.ui.Preferences;
 using Optimist.Util;
 using Xunit;
@@ -139,6 +141,25 @@ namespace Optimist.Tests.App
                     Settings.Default.Language = stored;
                     Thread.CurrentThread.CurrentUICulture = culture;
                 }
+        }
+
+        [Fact]
+        public void PluginTabKeepsTheSidePanelsMinimumAfterAWiderMaximum()
+        {
+            using (var panel = new ucProfileSubDialogs { MaximumSize = new Size(600, 400) })
+            {
+                panel.AddDialog(new PluginTab());
+                Assert.Equal(new Size(240, 130), panel.MinimumSize);
+            }
+        }
+
+        // A plug-in's tab: the program's options tab with an image.
+        private class PluginTab : ucOptimizationSettings, IProfileEditSubControl
+        {
+            Image IProfileEditSubControl.Image
+            {
+                get { return new Bitmap(16, 16); }
+            }
         }
 
         [Fact]

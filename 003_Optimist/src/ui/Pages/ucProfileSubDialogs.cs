@@ -136,8 +136,8 @@ namespace Optimist.ui.Pages
 
         private void SetMinSize(Size min)
             {
-            int x = Math.Max(base.MinimumSize.Width, Math.Max(_maxSize.Width, min.Width));
-            int y = Math.Max(base.MinimumSize.Height, Math.Max(_maxSize.Height, min.Height));
+            int x = Math.Max(base.MinimumSize.Width, Math.Max(_minSize.Width, min.Width));
+            int y = Math.Max(base.MinimumSize.Height, Math.Max(_minSize.Height, min.Height));
             if (_maxSize.Width < _minSize.Width)
                 {
                 _maxSize = new Size(_minSize.Width, _maxSize.Height);
