@@ -332,9 +332,9 @@ namespace Optimist.ui
             manager.ShowDialog();
             if (manager.DialogResult == DialogResult.OK && manager.IsChanged)
             {
-                // With forceRestart the question is skipped, because the application cannot run
-                // without the changed plugins.
-                if (forceRestart ||
+                // With forceRestart the question is skipped and the restart below runs, because the
+                // application cannot run without the changed plugins.
+                if (!forceRestart &&
                     MessageBox.Show(Strings.T("Het aanpassen van extensies heeft pas effect als u Optimist de volgende start\nWilt u Optimist nu herstarten?"),
                         Strings.T("Herstart"),
                         MessageBoxButtons.YesNo,
