@@ -630,11 +630,11 @@ namespace Optimist.ui
                 for (int i = list.Count - 1; i > -1; i -= 1)
                 {
                     // Each Insert moves the item out of the page's collection, since a
-                    // ToolStripItem has only one owner, so index 0 always holds the next item and
-                    // the loop runs Count times. Every item goes in at position 2, after Project
-                    // and Opties, and pushes earlier ones right: page menus A, B end up as
-                    // Project, Opties, B, A, Help.
-                    ToolStripMenuItem item = (ToolStripMenuItem)list[0];
+                    // ToolStripItem has only one owner, so index i always holds the last item left
+                    // and the loop runs Count times. Every item goes in at position 2, after
+                    // Project and Opties, and pushes later ones right: page menus A, B end up as
+                    // Project, Opties, A, B, Help.
+                    ToolStripMenuItem item = (ToolStripMenuItem)list[i];
                     // The "Borrowed" tag is the only way RemoveMenus can tell page menus from the
                     // form's own menus, so both methods must use the same string.
                     item.Tag = "Borrowed";
@@ -648,14 +648,15 @@ namespace Optimist.ui
             if (list != null)
             {
                 // Walks backwards because each item is taken off the main strip, which shifts the
-                // indexes above it, and then moved back to the page's collection.
+                // indexes above it, and then moved back to the front of the page's collection, so
+                // the page keeps its order.
                 for (int i = this.MainMenuStrip.Items.Count - 1; i > -1; i -= 1)
                 {
                     if (this.MainMenuStrip.Items[i].Tag != null && this.MainMenuStrip.Items[i].Tag.ToString() == "Borrowed")
                     {
                         ToolStripItem item = this.MainMenuStrip.Items[i];
                         this.MainMenuStrip.Items.RemoveAt(i);
-                        list.Add(item);
+                        list.Insert(0, item);
                     }
                 }
             }
@@ -935,7 +936,7 @@ namespace Optimist.ui
             if (string.IsNullOrEmpty(sFileName))
                 dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             else
-                dialog.InitialDirectory = sFileName;
+                dialog.InitialDirectory = Path.GetDirectoryName(sFileName);
 
             dialog.Filter = Strings.T("Optimist projecten") + " (*.opj)|*.opj|" + Strings.T("Alle bestanden") + " (*.*)|*.*";
             // FilterIndex is 1-based, so 1 selects the .opj filter.
@@ -943,10 +944,11 @@ namespace Optimist.ui
             dialog.RestoreDirectory = true;
 
             // Null on cancel, which OpenProject treats as "do nothing".
-            if (dialog.ShowDialog() == DialogResult.OK)
-                return dialog.FileName;
-            else
-                return null;
+            using (dialog)
+                if (dialog.ShowDialog() == DialogResult.OK)
+                    return dialog.FileName;
+                else
+                    return null;
         }
 
         private string BrowseSaveFileName(string sFileName)
@@ -959,7 +961,7 @@ namespace Optimist.ui
             }
             else
             {
-                dialog.InitialDirectory = sFileName;
+                dialog.InitialDirectory = Path.GetDirectoryName(sFileName);
                 dialog.FileName = Path.GetFileName(sFileName);
             }
             dialog.Filter = Strings.T("Optimist projecten") + " (*.opj)|*.opj|" + Strings.T("Alle bestanden") + " (*.*)|*.*";
