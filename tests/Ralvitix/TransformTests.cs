@@ -1,6 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Threading;
+using System.Xml;
+using System.Xml.Xsl;
 using Ralvitix.Lib;
 using Xunit;
 
@@ -44,6 +48,30 @@ namespace Optimist.Tests.Ralvitix
             {
                 Assert.Equal("<p>L-profiel: 3</p>", XmlTools.TransformToHtmlString(Sample, xslt));
             }
+        }
+
+        [Fact]
+        public void TransformsOnTwoThreadsEachUseTheirOwnStylesheet()
+        {
+            string wrong = null;
+            // The threads race in a narrow window, so they keep going for up to ten seconds.
+            Stopwatch clock = Stopwatch.StartNew();
+            ThreadStart run(string xslt, string expected) => () =>
+            {
+                XslCompiledTransform transform = new XslCompiledTransform();
+                transform.Load(XmlReader.Create(new StringReader(xslt)));
+                while (clock.ElapsedMilliseconds < 10000 && wrong == null)
+                {
+                    string html = XmlTools.TransformToHtmlString(Sample, transform);
+                    if (html != expected)
+                        wrong = html;
+                }
+            };
+            Thread other = new Thread(run(Xslt.Replace(": ", " x "), "<p>L-profiel x 3</p>"));
+            other.Start();
+            run(Xslt, "<p>L-profiel: 3</p>")();
+            other.Join();
+            Assert.Null(wrong);
         }
     }
 }

@@ -150,28 +150,29 @@ namespace Ralvitix.Lib
         {
             try
             {
+                TransformCache oCache = m_oCachedTransform;
                 // The file check only runs when the cache will be reloaded, so a cached stylesheet
                 // is still used after its file is deleted.
-                if (bForceXslReload || m_oCachedTransform.SourceFile != sXslt)
+                if (bForceXslReload || oCache.SourceFile != sXslt)
                 {
                     // don't try if you don't need to
                     if (!File.Exists(sXslt))
                     {
                         // Appends the currently cached file name to the message, which is empty
                         // when nothing was loaded from a file.
-                        throw new FileNotFoundException("Xslt file " + sXslt + " not found. " + m_oCachedTransform.SourceFile);
+                        throw new FileNotFoundException("Xslt file " + sXslt + " not found. " + oCache.SourceFile);
                     }
                 }
 
                 // only load xsl file once
-                if (bForceXslReload || m_oCachedTransform.SourceFile != sXslt)
+                if (bForceXslReload || oCache.SourceFile != sXslt)
                 {
                     // Reload is keyed on the path string only; a changed file at the same path is
                     // picked up only with bForceXslReload.
-                    m_oCachedTransform = new TransformCache(sXslt);
+                    m_oCachedTransform = oCache = new TransformCache(sXslt);
                 }
 
-                return TransformToHtmlString<T>(oBron, m_oCachedTransform.Transformer, sDebugXml);
+                return TransformToHtmlString<T>(oBron, oCache.Transformer, sDebugXml);
             }
             catch (Exception ex)
             {
@@ -189,13 +190,14 @@ namespace Ralvitix.Lib
             try
             {
                 // only load xsl file once
-                if (strmXslt != m_oCachedTransform.SourceStream)
+                TransformCache oCache = m_oCachedTransform;
+                if (strmXslt != oCache.SourceStream)
                 {
-                    m_oCachedTransform = new TransformCache(strmXslt);
+                    m_oCachedTransform = oCache = new TransformCache(strmXslt);
                 }
 
                 // transform
-                return TransformToHtmlString<T>(oBron, m_oCachedTransform.Transformer, sDebugXml);
+                return TransformToHtmlString<T>(oBron, oCache.Transformer, sDebugXml);
             }
             catch
             {
@@ -235,13 +237,15 @@ namespace Ralvitix.Lib
                 StringWriter sw = new StringWriter();
                 XmlTextWriter oWriter = new XmlTextWriter(sw);
 
-                // only load xsl file once
-                if (m_oCachedTransform.Transformer != oTransformer)
+                // only load xsl file once; the local keeps this call on its own transformer when
+                // another thread replaces the shared cache meanwhile
+                TransformCache oCache = m_oCachedTransform;
+                if (oCache.Transformer != oTransformer)
                 {
-                    m_oCachedTransform = new TransformCache(oTransformer);
+                    m_oCachedTransform = oCache = new TransformCache(oTransformer);
                 }
 
-                m_oCachedTransform.Transform(oXmlDoc, oWriter);
+                oCache.Transform(oXmlDoc, oWriter);
                 // The writer is not flushed before reading sw.
                 return sw.ToString();
             }
