@@ -119,9 +119,14 @@ namespace Ralvitix.Lib
                 if (File.Exists(sXmlFile))
                 {
                     textReader = new StreamReader(sXmlFile);
-                    oObjekt = (T)deserializer.Deserialize(textReader);
-                    // The reader is closed only when deserialization succeeds.
-                    textReader.Close();
+                    try
+                    {
+                        oObjekt = (T)deserializer.Deserialize(textReader);
+                    }
+                    finally
+                    {
+                        textReader.Close();
+                    }
                     return oObjekt;
                 }
                 else

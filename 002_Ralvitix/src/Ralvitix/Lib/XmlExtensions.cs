@@ -17,10 +17,9 @@ namespace Ralvitix.Lib
         {
             if (sVal != null)
             {
-                // The node is created by oNode.OwnerDocument, since a node may only be appended
-                // within the document that created it; a document node itself has no
-                // OwnerDocument.
-                XmlNode oResultNode = XmlTools.CreateNode(oNode.OwnerDocument, sNodeName, sVal);
+                // The node is created by the document that holds oNode, since a node may only be
+                // appended within the document that created it; a document node is its own.
+                XmlNode oResultNode = XmlTools.CreateNode(oNode as XmlDocument ?? oNode.OwnerDocument, sNodeName, sVal);
                 return oNode.AppendChild(oResultNode);
             }
             else
@@ -35,7 +34,7 @@ namespace Ralvitix.Lib
         /// </summary>
         public static XmlNode AppendChild(XmlNode oNode, string sNodeName, double dVal)
         {
-            XmlNode oResultNode = XmlTools.CreateNode(oNode.OwnerDocument, sNodeName, dVal);
+            XmlNode oResultNode = XmlTools.CreateNode(oNode as XmlDocument ?? oNode.OwnerDocument, sNodeName, dVal);
             return oNode.AppendChild(oResultNode);
         }
 
@@ -44,13 +43,13 @@ namespace Ralvitix.Lib
         /// </summary>
         public static XmlNode AppendChild(XmlNode oNode, string sNodeName, decimal dcVal)
         {
-            XmlNode oResultNode = XmlTools.CreateNode(oNode.OwnerDocument, sNodeName, dcVal);
+            XmlNode oResultNode = XmlTools.CreateNode(oNode as XmlDocument ?? oNode.OwnerDocument, sNodeName, dcVal);
             return oNode.AppendChild(oResultNode);
         }
 
         public static XmlNode AppendChild(XmlNode oNode, string sNodeName, int iVal)
         {
-            XmlNode oResultNode = XmlTools.CreateNode(oNode.OwnerDocument, sNodeName, iVal);
+            XmlNode oResultNode = XmlTools.CreateNode(oNode as XmlDocument ?? oNode.OwnerDocument, sNodeName, iVal);
             return oNode.AppendChild(oResultNode);
         }
 
