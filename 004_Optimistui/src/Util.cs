@@ -26,7 +26,7 @@ namespace Optimist.ui
 
 			int i = 1;
 
-			Control next, parent;
+			Control next, parent = c.Parent;
 			Control prev = c;
 			
             next = c.Parent.GetNextControl(c, true);
@@ -43,9 +43,9 @@ namespace Optimist.ui
 					else
 					{
 						prev = next;
-						// Keeps searching in the original container's tab order after skipping
-						// unusable controls.
-						next = c.Parent.GetNextControl(next, true);
+						// Keeps searching in the tab order of the container that gave the skipped
+						// control.
+						next = parent.GetNextControl(next, true);
 					}
 				}
 				else

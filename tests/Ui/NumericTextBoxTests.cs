@@ -24,6 +24,11 @@ namespace Optimist.Tests.Ui
             {
                 OnLostFocus(EventArgs.Empty);
             }
+
+            public void Enter()
+            {
+                OnKeyUp(new KeyEventArgs(Keys.Return));
+            }
         }
 
         private static string N(string s)
@@ -111,6 +116,27 @@ namespace Optimist.Tests.Ui
                 Assert.Equal(N("1.50"), box.Text);
                 box.Value = 2;
                 Assert.Equal("2", box.Text);
+            }
+        }
+
+        [Fact]
+        public void EnterMovesFocusPastALineIntoTheNextGroupBox()
+        {
+            using (Form form = new Form())
+            {
+                UserControl line = new UserControl();
+                Box box = new Box();
+                line.Controls.Add(box);
+                GroupBox group = new GroupBox();
+                TextBox next = new TextBox();
+                group.Controls.Add(next);
+                form.Controls.Add(line);
+                form.Controls.Add(group);
+                form.Show();
+                box.Focus();
+                box.Enter();
+                Application.DoEvents();
+                Assert.True(next.Focused);
             }
         }
     }
