@@ -216,11 +216,7 @@ namespace Optimist.ui
                     }
                     else
                     {
-                        if ((m_bCutCopyPasting == true))
-                        {
-                            base.OnKeyPress(e);
-                        }
-                        else if (Char.IsNumber(e.KeyChar) == false)
+                        if (m_bCutCopyPasting == false && Char.IsNumber(e.KeyChar) == false)
                         {
                             //minus or plus at the beginning of the cell?
                             if (!((e.KeyChar == '+' || e.KeyChar == '-') && this.SelectionStart == 0))
@@ -231,10 +227,10 @@ namespace Optimist.ui
                                 {
                                     e.KeyChar = (char)0;
                                     Beep();
-                                    base.OnKeyPress(e);
                                 }
                             }
                         }
+                        base.OnKeyPress(e);
                     }
                 }
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -242,9 +243,8 @@ namespace Optimist.ui
 
             set
             {
-                // The getter builds a new list on every call, so this compares references, not
-                // contents.
-                if (Focused == false || value != this.Values)
+                // While the box has focus, setting the values it already holds leaves the text.
+                if (Focused == false || value == null || !value.SequenceEqual(this.Values))
                 {
                     FormatText(value);
                 }
@@ -344,6 +344,10 @@ namespace Optimist.ui
                             Beep();
                             base.OnKeyPress(e);
                         }
+                        else
+                        {
+                            base.OnKeyPress(e);
+                        }
                     }
                 }
             }
@@ -353,8 +357,8 @@ namespace Optimist.ui
         }
 
         /// <summary>
-        /// Allowed keys are digits, a sign at the caret start, space as the value separator, and
-        /// backspace (char 8).
+        /// Allowed keys are digits, a sign at the start of a value, space as the value separator,
+        /// and backspace (char 8).
         /// </summary>
         private bool IsAllowedKeyChar(Char c)
         {
@@ -363,10 +367,10 @@ namespace Optimist.ui
                 return true;
             }
 
-            //minus or plus at the beginning of the cell?
+            //minus or plus at the beginning of a value?
             if (c == '+' || c == '-')
             {
-                if (this.SelectionStart == 0)
+                if (this.SelectionStart == 0 || this.Text[this.SelectionStart - 1] == ' ')
                 {
                     return true;
                 }

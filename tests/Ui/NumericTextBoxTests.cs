@@ -31,6 +31,16 @@ namespace Optimist.Tests.Ui
             }
         }
 
+        private class MultiBox : optMultipleNumericTextBox
+        {
+            public char Press(char c)
+            {
+                KeyPressEventArgs e = new KeyPressEventArgs(c);
+                OnKeyPress(e);
+                return e.KeyChar;
+            }
+        }
+
         private static string N(string s)
         {
             return s.Replace(".", Sep);
@@ -98,6 +108,17 @@ namespace Optimist.Tests.Ui
             box.Integer = true;
             box.Text = "1";
             Assert.Equal('\0', box.Press('.'));
+        }
+
+        [Fact]
+        public void EachValueOfTheMultipleBoxMayTakeASign()
+        {
+            MultiBox box = new MultiBox();
+            box.Text = "6000 ";
+            box.SelectionStart = 5;
+            Assert.Equal('-', box.Press('-'));
+            box.SelectionStart = 2;
+            Assert.Equal('\0', box.Press('-'));
         }
 
         [Fact]
