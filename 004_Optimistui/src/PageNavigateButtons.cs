@@ -65,13 +65,20 @@ namespace Optimist.ui
 
 		protected override void OnInsertComplete(int index, object value)
 		{
-			// Removal raises no Changed, so the panel keeps a removed button's control until the
-			// next insert, set, clear or resize.
 			if(_changed!=null)
 			{
 				_changed(this,null);
 			}
 			base.OnInsertComplete (index, value);
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			if(_changed!=null)
+			{
+				_changed(this,null);
+			}
+			base.OnRemoveComplete (index, value);
 		}
 	
 		protected override void OnSetComplete(int index, object oldValue, object newValue)
