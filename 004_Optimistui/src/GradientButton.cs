@@ -101,6 +101,7 @@ namespace Optimist.ui
 
             Pen pen = new Pen(Color.DarkGray);
             pevent.Graphics.DrawRectangle(pen, 0, 0, Width, Height);
+            pen.Dispose();
 
         }
 

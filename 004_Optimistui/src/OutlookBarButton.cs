@@ -189,6 +189,7 @@ namespace Optimist.ui
 			// Border around the button
 			Pen pen = new Pen(Color.DarkGray);
 			graphics.DrawRectangle(pen, x, y, Width, Height);
+			pen.Dispose();
         }
 	}
 }
