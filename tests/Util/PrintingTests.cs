@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Threading.Tasks;
 using Optimist.Util.Printing;
 using Xunit;
 
@@ -56,6 +57,35 @@ namespace Optimist.Tests.Util
         }
 
         [Fact]
+        public void FlexibleColumnsGiveWayWhenThePageIsAPixelTooNarrow()
+        {
+            var printer = Printer(1);
+            printer.Columns[1].FlexibleSize = printer.Columns[2].FlexibleSize = true;
+            printer.SizeColumns(_graphics, 10000);
+            int gap = (int)_graphics.MeasureString("0", _font).Width;
+            int width = Total(printer, gap) - 1;
+
+            Task sizing = Task.Run(() => printer.SizeColumns(_graphics, width));
+            Assert.True(sizing.Wait(5000), "SizeColumns hangs");
+            Assert.True(Total(printer, gap) <= width);
+        }
+
+        [Fact]
+        public void RowHeightFitsTextWrappedInANarrowedColumn()
+        {
+            var printer = Printer(1);
+            printer.SizeColumns(_graphics, 10000);
+            int gap = (int)_graphics.MeasureString("0", _font).Width;
+            bool done = false;
+            int next = 0;
+            var area = new RectangleF(0, 0, 1000, 1000);
+            float oneLine = printer.Print(_graphics, ref area, ref done, true, ref next);
+
+            printer.SizeColumns(_graphics, Total(printer, gap) - 3);
+            Assert.True(printer.Print(_graphics, ref area, ref done, true, ref next) > 1.5f * oneLine);
+        }
+
+        [Fact]
         public void AllColumnsScaleWhenFlexibleOnesAreNotEnough()
         {
             var printer = Printer(1);
@@ -65,7 +95,7 @@ namespace Optimist.Tests.Util
             float width = (20 + fixed1 + fixed2) / 2f;
 
             printer.SizeColumns(_graphics, width);
-            double factor = width / (20 + fixed1 + fixed2 + 3 * gap);
+            double factor = (width - 3 * gap) / (20 + fixed1 + fixed2);
             Assert.Equal(20, printer.Columns[0].MaxWidth); // never below MinWidth
             Assert.Equal((int)(fixed1 * factor), printer.Columns[1].MaxWidth);
             Assert.Equal((int)(fixed2 * factor), printer.Columns[2].MaxWidth);

@@ -207,9 +207,9 @@ namespace Optimist.Util.Printing
 
         private float CalcMaxH(Graphics graphics, string s, Font font, float maxH, PrintColumn col, ref PrintColumn maxCol)
         {
-            // Text wraps to the column width plus the column gap, and LineSpacing is added to each
+            // Text wraps to the column width it is drawn in, and LineSpacing is added to each
             // measured height.
-            var hoogte = graphics.MeasureString(s, font, (int)(col.MaxWidth + this.ColumnSpacing), new StringFormat(System.Drawing.StringFormatFlags.LineLimit)).Height + LineSpacing;
+            var hoogte = graphics.MeasureString(s, font, col.MaxWidth, new StringFormat(System.Drawing.StringFormatFlags.LineLimit)).Height + LineSpacing;
             if (hoogte > maxH)
             {
                 maxH = hoogte;
@@ -247,10 +247,10 @@ namespace Optimist.Util.Printing
             {
                 while (colFlexCount > 0 && totalWidth > width)
                 {
-                    // The excess is spread evenly. For example, 30 too wide over 3 flexible
-                    // columns cuts 10 from each, and never below MinWidth. The loop stops once all
-                    // flexible columns reach their minimum.
-                    int volgCutter = (totalWidth - (int)width) / colFlexCount;
+                    // The excess is spread evenly, rounded up so that every pass cuts. For example,
+                    // 30 too wide over 3 flexible columns cuts 10 from each, and never below
+                    // MinWidth. The loop stops once all flexible columns reach their minimum.
+                    int volgCutter = (totalWidth - (int)width + colFlexCount - 1) / colFlexCount;
                     foreach (var col in Columns)
                     {
                         if (col.FlexibleSize && col.MaxWidth > col.MinWidth)
@@ -277,9 +277,10 @@ namespace Optimist.Util.Printing
             int maxFlexWidth;
             int flexColCount;
             GetFlexValues(out totalWidth, out maxFlexWidth, out flexColCount);
-            // After flexible columns are set to their minimum, every column is scaled by width
-            // divided by total width; for example 500/625 gives 0.8.
-            double factor = width / totalWidth;
+            // After flexible columns are set to their minimum, every column is scaled by the room
+            // left for widths after the gaps, divided by the total of the widths.
+            int gaps = Columns.Count(col => col.MaxWidth > 0) * (int)ColumnSpacing;
+            double factor = (width - gaps) / (totalWidth - gaps);
             foreach (var col in Columns)
             {
                 col.MaxWidth = (int)(col.MaxWidth * factor);
