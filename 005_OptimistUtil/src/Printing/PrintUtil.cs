@@ -41,6 +41,7 @@ namespace Optimist.Util.Printing
             }
 
             graphics.TextContrast = contrast;
+            headerFont.Dispose();
 
             return hoogte + additionalSpacing;
         }
