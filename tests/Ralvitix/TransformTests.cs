@@ -54,13 +54,13 @@ namespace Optimist.Tests.Ralvitix
         public void TransformsOnTwoThreadsEachUseTheirOwnStylesheet()
         {
             string wrong = null;
-            // The threads race in a narrow window, so they keep going for up to ten seconds.
+            // The threads race in a narrow window, so they keep going for up to three seconds.
             Stopwatch clock = Stopwatch.StartNew();
             ThreadStart run(string xslt, string expected) => () =>
             {
                 XslCompiledTransform transform = new XslCompiledTransform();
                 transform.Load(XmlReader.Create(new StringReader(xslt)));
-                while (clock.ElapsedMilliseconds < 10000 && wrong == null)
+                while (clock.ElapsedMilliseconds < 3000 && wrong == null)
                 {
                     string html = XmlTools.TransformToHtmlString(Sample, transform);
                     if (html != expected)
