@@ -135,10 +135,10 @@ namespace Optimist.StandardProfilePlugin
         /// True when both profiles give the same cutting plan: the same trade lengths and the same
         /// optimise settings. Name, order code, colour and price play no part in the plan.
         /// </summary>
-        public bool IsEqualForOptimization(IProfile m_ProfileOptimized)
+        public bool IsEqualForOptimization(IProfile profile)
         {
-            IOptimizeSettings a = OptimizeSettings, b = m_ProfileOptimized.OptimizeSettings;
-            return Tradelengths.SequenceEqual(m_ProfileOptimized.Tradelengths) &&
+            IOptimizeSettings a = OptimizeSettings, b = profile.OptimizeSettings;
+            return Tradelengths.SequenceEqual(profile.Tradelengths) &&
                    a.CutWidth == b.CutWidth && a.UnusableEnd == b.UnusableEnd &&
                    a.UseBundle == b.UseBundle && a.Bundle == b.Bundle &&
                    a.UseConnections == b.UseConnections && a.ConnectionSavings == b.ConnectionSavings;

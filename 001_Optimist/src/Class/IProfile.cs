@@ -52,9 +52,9 @@ namespace Optimist.Class
         /// <summary>
         /// Checks if the two profiles are meant to be optimized together
         /// </summary>
-        /// <param name="m_ProfileOptimized"></param>
+        /// <param name="profile"></param>
         /// <returns></returns>
-        bool IsEqualForOptimization(IProfile m_ProfileOptimized);
+        bool IsEqualForOptimization(IProfile profile);
 
         /// <summary>
         /// Resets the dirty state.

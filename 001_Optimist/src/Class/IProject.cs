@@ -8,12 +8,12 @@ namespace Optimist.Class
     /// </summary>
     public interface IProject
     {
-        IJob AddNewJob(string p);
+        IJob AddNewJob(string sProfileName);
         /// <summary>
         /// Lets the caller pick the profile factory used for the new job instead of the standard
         /// one.
         /// </summary>
-        IJob AddNewJob(string p, IProfileFactory profileFactory);
+        IJob AddNewJob(string sProfileName, IProfileFactory profileFactory);
 
         void DeleteJob(IJob job);
         IProfileFactory StandardProfileFactory { get; set; }

@@ -25,6 +25,6 @@ namespace Optimist.Class.Factory
         /// <summary>
         /// Builds a part from a line of text.
         /// </summary>
-        IPart ParsePart(string p);
+        IPart ParsePart(string text);
     }
 }

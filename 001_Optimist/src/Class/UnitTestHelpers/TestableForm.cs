@@ -12,29 +12,29 @@ namespace Optimist.Class.UnitTestHelpers
         /// Either exclusion list may be null; the shorter constructors pass null for the lists they
         /// leave out.
         /// </summary>
-        public TestableForm(Form f, String[] ex,String[] exString)
+        public TestableForm(Form form, String[] exceptControls, String[] exceptStrings)
         {
-            WinForm = f;
-            ExceptControls = ex;
-            ExceptStrings  = exString;
+            WinForm = form;
+            ExceptControls = exceptControls;
+            ExceptStrings  = exceptStrings;
         }
 
         /// <summary>
         /// Chains to the full constructor, then sets the same two values again; ExceptStrings stays
         /// null.
         /// </summary>
-        public TestableForm(Form f, String[] ex)
-            : this(f, ex, null)
+        public TestableForm(Form form, String[] exceptControls)
+            : this(form, exceptControls, null)
         {
-            WinForm = f;
-            ExceptControls = ex;
+            WinForm = form;
+            ExceptControls = exceptControls;
         }
 
         /// <summary>
         /// Nothing is excluded; both lists stay null.
         /// </summary>
-        public TestableForm(Form f)
-            : this(f, null, null)
+        public TestableForm(Form form)
+            : this(form, null, null)
         {
          
         }

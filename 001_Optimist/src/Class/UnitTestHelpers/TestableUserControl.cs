@@ -9,29 +9,29 @@ namespace Optimist.Class.UnitTestHelpers
         /// Either exclusion list may be null; the shorter constructors pass null for the lists they
         /// leave out.
         /// </summary>
-        public TestableUserControl(UserControl f, String[] ex, String[] exString)
+        public TestableUserControl(UserControl control, String[] exceptControls, String[] exceptStrings)
         {
-            Control = f;
-            ExceptControls = ex;
-            ExceptStrings = exString;
+            Control = control;
+            ExceptControls = exceptControls;
+            ExceptStrings = exceptStrings;
         }
 
         /// <summary>
         /// Chains to the full constructor, then sets the same two values again; ExceptStrings stays
         /// null.
         /// </summary>
-        public TestableUserControl(UserControl f, String[] ex)
-            : this(f, ex, null)
+        public TestableUserControl(UserControl control, String[] exceptControls)
+            : this(control, exceptControls, null)
         {
-            Control = f;
-            ExceptControls = ex;
+            Control = control;
+            ExceptControls = exceptControls;
         }
 
         /// <summary>
         /// Nothing is excluded; both lists stay null.
         /// </summary>
-        public TestableUserControl(UserControl f)
-            : this(f, null, null)
+        public TestableUserControl(UserControl control)
+            : this(control, null, null)
         {
 
         }

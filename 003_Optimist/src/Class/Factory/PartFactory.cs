@@ -89,12 +89,12 @@ namespace Optimist.Class.Factory
         /// tag A. The length is in the current culture, as Part.ToString writes it; text in another
         /// form throws a FormatException.
         /// </summary>
-        public IPart ParsePart(string p)
+        public IPart ParsePart(string text)
         {
-            Match m = PartText.Match(p);
+            Match m = PartText.Match(text);
             if (!m.Success)
             {
-                throw new FormatException(p);
+                throw new FormatException(text);
             }
 
             IPart part = CreatePart(LeftCuts[m.Groups["left"].Value], RightCuts[m.Groups["right"].Value]);
