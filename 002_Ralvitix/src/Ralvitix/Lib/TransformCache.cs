@@ -22,7 +22,7 @@ namespace Ralvitix.Lib
         /// A fresh XslCompiledTransform with nothing loaded; the parameterless constructor keeps
         /// it.
         /// </summary>
-        private XslCompiledTransform s_oTransformer = new XslCompiledTransform();
+        private XslCompiledTransform m_oTransformer = new XslCompiledTransform();
         /// <summary>
         /// Never filled, so transforms always run with no parameters.
         /// </summary>
@@ -40,10 +40,10 @@ namespace Ralvitix.Lib
         {
             try
             {
-                s_oTransformer = new XslCompiledTransform();
+                m_oTransformer = new XslCompiledTransform();
                 // Reads from the stream's current position; the stream is kept only as an identity
                 // key.
-                s_oTransformer.Load(System.Xml.XmlReader.Create(stream));
+                m_oTransformer.Load(System.Xml.XmlReader.Create(stream));
                 m_oSourceStream = stream;
                 m_sSourceFile = "";
             }
@@ -57,8 +57,8 @@ namespace Ralvitix.Lib
         {
             try
             {
-                s_oTransformer = new XslCompiledTransform();
-                s_oTransformer.Load(sXslFile);
+                m_oTransformer = new XslCompiledTransform();
+                m_oTransformer.Load(sXslFile);
                 m_oSourceStream = null;
                 // Source fields are set after Load so a failed load throws out of the constructor
                 // instead of leaving a cache that claims the file.
@@ -75,7 +75,7 @@ namespace Ralvitix.Lib
             try
             {
                 // The given transformer is stored by reference, not copied.
-                s_oTransformer = oTransformer;
+                m_oTransformer = oTransformer;
                 m_oSourceStream = null;
                 m_sSourceFile = "";
             }
@@ -113,11 +113,11 @@ namespace Ralvitix.Lib
         {
             get
             {
-                return s_oTransformer;
+                return m_oTransformer;
             }
             set
             {
-                s_oTransformer = value;
+                m_oTransformer = value;
             }
         }
 
@@ -126,7 +126,7 @@ namespace Ralvitix.Lib
         /// </summary>
         internal void Transform(XmlDocument xmlDoc, XmlTextWriter oWriter)
         {
-            s_oTransformer.Transform(xmlDoc, m_oXslArgs, oWriter);
+            m_oTransformer.Transform(xmlDoc, m_oXslArgs, oWriter);
         }
         
     }

@@ -75,15 +75,15 @@ namespace Ralvitix.Lib
         /// <summary>
         /// Returns the node value as a double value. Returns 0 if error occurs
         /// </summary>
-        public static double GetDoubleValue(XmlNode oParentNode)
+        public static double GetDoubleValue(XmlNode oNode)
         {
             // Missing node or text that is not an invariant-culture number both yield 0.
-            if (oParentNode == null) return 0;
+            if (oNode == null) return 0;
             else
             {
                 try
                 {
-                    return double.Parse(oParentNode.InnerText, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                    return double.Parse(oNode.InnerText, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                 }
                 catch (Exception)
                 {
@@ -237,8 +237,7 @@ namespace Ralvitix.Lib
                 xtr.XmlResolver = null;
                 // ReadNode reads only the first node; any further content in the string is
                 // ignored.
-                XmlNode result = oDoc.ReadNode(xtr);
-                return result;
+                return oDoc.ReadNode(xtr);
             }
             catch
             {
