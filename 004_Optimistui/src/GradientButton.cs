@@ -60,27 +60,27 @@ namespace Optimist.ui
         /// </summary>
         protected override void OnPaint(PaintEventArgs pevent)
         {
-            Brush brush1;
+            Brush backBrush;
             Rectangle rectGrad = new Rectangle(0, 0, Width, Height);
 
             if (Enabled) {
                 if (Selected) {
                     if(_isHovering) {
-                        brush1 = new LinearGradientBrush(rectGrad, GradientButtonSelectedDark, GradientButtonSelectedLight, 90);
+                        backBrush = new LinearGradientBrush(rectGrad, GradientButtonSelectedDark, GradientButtonSelectedLight, 90);
                     } else {
-                        brush1 = new LinearGradientBrush(rectGrad, GradientButtonSelectedLight, GradientButtonSelectedDark, 90);
+                        backBrush = new LinearGradientBrush(rectGrad, GradientButtonSelectedLight, GradientButtonSelectedDark, 90);
                     }
                 } else if (_isHovering) {
-                    brush1 = new LinearGradientBrush(rectGrad, GradientButtonHoverLight, GradientButtonHoverDark, 90);
+                    backBrush = new LinearGradientBrush(rectGrad, GradientButtonHoverLight, GradientButtonHoverDark, 90);
                 } else {
-                    brush1 = new LinearGradientBrush(rectGrad, GradientButtonNormalLight, GradientButtonNormalDark, 90);
+                    backBrush = new LinearGradientBrush(rectGrad, GradientButtonNormalLight, GradientButtonNormalDark, 90);
                 }
             } else {
-                brush1 = new LinearGradientBrush(rectGrad, GradientButtonNormalLight, GradientButtonNormalDark, 90);
+                backBrush = new LinearGradientBrush(rectGrad, GradientButtonNormalLight, GradientButtonNormalDark, 90);
             }
 
-            pevent.Graphics.FillRectangle(brush1, 0, 0, Width, Height);
-            brush1.Dispose();
+            pevent.Graphics.FillRectangle(backBrush, 0, 0, Width, Height);
+            backBrush.Dispose();
 
             Brush fontBrush = Brushes.Black;
             if (Enabled == false)

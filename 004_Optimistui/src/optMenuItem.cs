@@ -15,48 +15,20 @@ namespace Optimist.ui
         private optStdIcon m_optIcon;
 
         private optToolButton m_btnTool;
-        private EventHandler ClickEvent;
 
         /// <summary>
-        /// This hides the base Click event. Handlers are combined with a CompareExchange retry
-        /// loop, so concurrent add or remove calls lose no handler.
+        /// This hides the base Click event.
         /// </summary>
-        public event EventHandler Click
-        {
-            add
-            {
-                EventHandler handler2;
-                EventHandler click = ClickEvent;
-                do
-                {
-                    handler2 = click;
-                    EventHandler handler3 = (EventHandler)System.Delegate.Combine(handler2, value);
-                    click = System.Threading.Interlocked.CompareExchange<EventHandler>(ref ClickEvent, handler3, handler2);
-                }
-                while (click != handler2);
-            }
-            remove
-            {
-                EventHandler handler2;
-                EventHandler click = ClickEvent;
-                do
-                {
-                    handler2 = click;
-                    EventHandler handler3 = (EventHandler)System.Delegate.Remove(handler2, value);
-                    click = System.Threading.Interlocked.CompareExchange<EventHandler>(ref ClickEvent, handler3, handler2);
-                }
-                while (click != handler2);
-            }
-        }
+        public event EventHandler Click;
 
         /// <summary>
         /// The base OnClick is not called, so only handlers attached through this event run.
         /// </summary>
         protected override void OnClick(EventArgs e)
         {
-            if (ClickEvent != null)
+            if (Click != null)
             {
-                ClickEvent(this, e);
+                Click(this, e);
             }
         }
 
@@ -99,9 +71,9 @@ namespace Optimist.ui
         /// </summary>
         void btnTool_Click(object sender, EventArgs e)
         {
-            if (ClickEvent != null)
+            if (Click != null)
             {
-                ClickEvent(sender, e);
+                Click(sender, e);
             }
         }
 

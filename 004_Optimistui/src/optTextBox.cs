@@ -168,10 +168,8 @@ namespace Optimist.ui
             }
 
             this.Text = "";
-            double val;
-            foreach (double v in value)
+            foreach (double val in value)
             {
-                val = (double)v;
                 if (val != 0)
                 {
                     this.Text = this.Text + FormattedValue(val) + " ";
@@ -227,10 +225,9 @@ namespace Optimist.ui
             get
             {
                 List<double> lst = new List<double>();
-                string sText = this.Text;
                 // Runs of spaces produce empty parts, which are skipped. A part that fails to
                 // parse counts as 0, so it vanishes on the next FormatText.
-                string[] arr = sText.Split(new char[] {' '});
+                string[] arr = this.Text.Split(new char[] {' '});
                 foreach (string sz in arr)
                 {
                     if (!(string.IsNullOrEmpty(sz)) && sz.Trim() != "")
