@@ -16,7 +16,7 @@ namespace Optimist.Util
         {
             UnitSettings = iUnitSettings;
             // Subscribes for the lifetime of the settings object, and never unsubscribes.
-            UnitSettings.UnitsChanged += _unitSettings_UnitsChanged;
+            UnitSettings.UnitsChanged += UnitSettings_UnitsChanged;
         }
 
         #endregion
@@ -29,7 +29,7 @@ namespace Optimist.Util
         /// Re-raises the settings event with this formatter as sender. The event args pass through
         /// unchanged.
         /// </summary>
-        void _unitSettings_UnitsChanged(object sender, UnitsChangedEventArgs e)
+        void UnitSettings_UnitsChanged(object sender, UnitsChangedEventArgs e)
         {
             if (UnitsChanged != null)
             {
@@ -79,8 +79,7 @@ namespace Optimist.Util
                 case Units.Millimeter:
                     if ( d > 1000 )
                     {
-                        var m = d / 1000;
-                        return m.ToString(_thousandsFormat + new string('#', 3))
+                        return (d / 1000).ToString(_thousandsFormat + new string('#', 3))
                                + " " + ShortUnitString(Units.Meter);
                     }
                     else

@@ -21,8 +21,7 @@ namespace Optimist.Util.Import
             // through Convert; a failed conversion counts as no cut.
             try
             {
-                var i = Convert.ToInt32(cut);
-                return Parse(i);
+                return Parse(Convert.ToInt32(cut));
             }
             catch
             {
@@ -68,8 +67,7 @@ namespace Optimist.Util.Import
                 return Parse((int)cut);
             try
             {
-                var i = Convert.ToInt32(cut);
-                return Parse(i);
+                return Parse(Convert.ToInt32(cut));
             }
             catch
             {

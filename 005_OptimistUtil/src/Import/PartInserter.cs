@@ -25,9 +25,9 @@ namespace Optimist.Util.Import
         private IProject _project;
         private IJobFactory _jobFactory;
 
-        public PartInserter(IProject _iProject, IJobFactory iJobFactory)
+        public PartInserter(IProject iProject, IJobFactory iJobFactory)
         {
-            _project = _iProject;
+            _project = iProject;
             _jobFactory = iJobFactory;
         }
 

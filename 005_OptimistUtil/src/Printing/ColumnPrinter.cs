@@ -250,12 +250,12 @@ namespace Optimist.Util.Printing
                     // The excess is spread evenly, rounded up so that every pass cuts. For example,
                     // 30 too wide over 3 flexible columns cuts 10 from each, and never below
                     // MinWidth. The loop stops once all flexible columns reach their minimum.
-                    int volgCutter = (totalWidth - (int)width + colFlexCount - 1) / colFlexCount;
+                    int cutPerColumn = (totalWidth - (int)width + colFlexCount - 1) / colFlexCount;
                     foreach (var col in Columns)
                     {
                         if (col.FlexibleSize && col.MaxWidth > col.MinWidth)
                         {
-                            col.MaxWidth = Math.Max(col.MinWidth, col.MaxWidth - volgCutter);
+                            col.MaxWidth = Math.Max(col.MinWidth, col.MaxWidth - cutPerColumn);
                         }
                     }
                     GetFlexValues(out totalWidth, out maxFlexWidth, out colFlexCount);
