@@ -42,12 +42,12 @@ namespace Optimist
                 // culture.
                 SetLanguage();
 
-                ui.frmOptimist mt = new ui.frmOptimist();
+                ui.frmOptimist mainForm = new ui.frmOptimist();
 
-                mt.StartupProject = project;
+                mainForm.StartupProject = project;
                 // When Init returns false, no message loop starts and the program ends.
-                if (mt.Init(loadTests))
-                    Application.Run(mt);
+                if (mainForm.Init(loadTests))
+                    Application.Run(mainForm);
             }
             catch (Exception exLvl0)
             {
@@ -70,9 +70,9 @@ namespace Optimist
                 // language setting is default.
                 // No setting stored yet
                 // Base language on machine settings.
-                var language2 = System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName;
-                if (language2 == "nl" || language2 == "en")
-                    language = language2;
+                var machineLanguage = System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName;
+                if (machineLanguage == "nl" || machineLanguage == "en")
+                    language = machineLanguage;
                 else
                     language = "en";
             }

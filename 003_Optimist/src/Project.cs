@@ -62,9 +62,9 @@ namespace Optimist
             get
             {
                 // With no jobs this returns true, so an empty project counts as optimised.
-                foreach ( IJob pieceList in _jobs )
+                foreach ( IJob job in _jobs )
                 {
-                    if ( !pieceList.IsOptimized )
+                    if ( !job.IsOptimized )
                     {
                         return false;
                     }
@@ -81,9 +81,9 @@ namespace Optimist
                     throw new ApplicationException( "Optimized can only be set to true." );
                 }
 
-                foreach ( IJob pieceList in _jobs )
+                foreach ( IJob job in _jobs )
                 {
-                    pieceList.IsOptimized = true;
+                    job.IsOptimized = true;
                 }
             }
         }
@@ -99,9 +99,9 @@ namespace Optimist
                     return true;
                 }
 
-                foreach ( IJob pieceList in _jobs )
+                foreach ( IJob job in _jobs )
                 {
-                    if ( pieceList.IsDirty )
+                    if ( job.IsDirty )
                     {
                         return true;
                     }
@@ -153,12 +153,12 @@ namespace Optimist
 
         public IJob AddNewJob( string sProfileName, IProfileFactory profileFactory )
         {
-            IJob pl = new SimpleJob();
-            IProfile p = profileFactory.CreateProfile();
-            p.Name = sProfileName;
-            pl.Profile = p;
-            Jobs.Add( pl );
-            return pl;
+            IJob job = new SimpleJob();
+            IProfile profile = profileFactory.CreateProfile();
+            profile.Name = sProfileName;
+            job.Profile = profile;
+            Jobs.Add( job );
+            return job;
         }
 
         public List<IProfile> GetGebruikteProfielen()

@@ -164,11 +164,11 @@ namespace Optimist
                 g.Clear(Color.White);
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-                RectangleF area2 = new RectangleF(pictureBox1.ClientRectangle.X, pictureBox1.ClientRectangle.Y, pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height);
+                RectangleF printArea = new RectangleF(pictureBox1.ClientRectangle.X, pictureBox1.ClientRectangle.Y, pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height);
                 // The printer sets this to true when the whole cut list fits. If it stays false, a
                 // warning box is drawn over the bottom of the image.
                 bool no_overflow = false;
-                printer.PrintOptimizationPage(g, ref area2, ref no_overflow);
+                printer.PrintOptimizationPage(g, ref printArea, ref no_overflow);
                 if (!no_overflow)
                 {
                     var area = new RectangleF(pictureBox1.ClientRectangle.X, pictureBox1.ClientRectangle.Y, pictureBox1.ClientRectangle.Width, pictureBox1.ClientRectangle.Height);
@@ -177,8 +177,8 @@ namespace Optimist
 
                 // Extra printers continue in the same area after the optimization page, in the
                 // order they were added.
-                foreach (var printer2 in _extraPrinters)
-                    printer2.PrintPage(g, ref area2, ref no_overflow);
+                foreach (var extraPrinter in _extraPrinters)
+                    extraPrinter.PrintPage(g, ref printArea, ref no_overflow);
 
                 // set the finished bitmap as image
                 pictureBox1.Image = bmp;
@@ -203,10 +203,10 @@ namespace Optimist
         {
             var maxy = 32768 + ClientSize.Height;
             neededHeight = printer.CalculatePrintHeight(g, pictureBox1.ClientRectangle.Width, false);
-            foreach (var printer2 in _extraPrinters)
+            foreach (var extraPrinter in _extraPrinters)
             {
-                printer2.BaseFont = myFont;
-                neededHeight += printer2.CalculatePrintHeight(g, pictureBox1.ClientRectangle.Width);
+                extraPrinter.BaseFont = myFont;
+                neededHeight += extraPrinter.CalculatePrintHeight(g, pictureBox1.ClientRectangle.Width);
             }
             // Adds the picture box's border, the gap between its outer and client height, so the
             // content is not clipped.
@@ -316,15 +316,15 @@ namespace Optimist
             if (PrintSamenvatting != null)
                 PrintSamenvatting(sender, e);
         }
-        private void PlaatsMelding(Graphics g, RectangleF area2)
+        private void PlaatsMelding(Graphics g, RectangleF clientArea)
         {
             // The warning takes 90% of the width, with 5% margins on each side. For a width of
             // 500, the text is 450 wide and each margin is 25.
-            var width = (float)(area2.Width * .9);
-            var marge = (area2.Width - width) / 2;
-            string w1 = Strings.T("Zaaglijst is groter dan in dit venster getoond kan worden.");
+            var width = (float)(clientArea.Width * .9);
+            var marge = (clientArea.Width - width) / 2;
+            string melding = Strings.T("Zaaglijst is groter dan in dit venster getoond kan worden.");
             var myFont = new Font(FontFamily.GenericSerif, 12);
-            var hoogte = g.MeasureString(w1, myFont, (int)width, new StringFormat(StringFormatFlags.LineLimit)).Height;
+            var hoogte = g.MeasureString(melding, myFont, (int)width, new StringFormat(StringFormatFlags.LineLimit)).Height;
 
             var area = new RectangleF(pictureBox1.ClientRectangle.X + marge, pictureBox1.ClientRectangle.Height - marge - hoogte, width, hoogte + marge);
             // Frame:
@@ -332,7 +332,7 @@ namespace Optimist
             // Background:
             g.FillRectangle(Brushes.Black, new RectangleF(area.X, area.Y, area.Width, hoogte));
             // Text:
-            g.DrawString(w1, myFont, Brushes.White, area, new StringFormat { Alignment = StringAlignment.Center });
+            g.DrawString(melding, myFont, Brushes.White, area, new StringFormat { Alignment = StringAlignment.Center });
         }
 
         private void ucCutList_Resize(object sender, EventArgs e)

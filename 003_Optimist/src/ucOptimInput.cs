@@ -86,7 +86,7 @@ namespace Optimist
 
             NavigationMenu = new ucPieceNavigation();
             NavigationMenu.Dock = DockStyle.Fill;
-            ((ucPieceNavigation)NavigationMenu).JobSelected += new JobSelectedHandler(m_Navigatie_JobSelected);
+            ((ucPieceNavigation)NavigationMenu).JobSelected += new JobSelectedHandler(NavigationMenu_JobSelected);
             // The page exposes its hidden menu strip items to the host, which shows them in its
             // own menu.
             base.Menus = mnuProfiel.Items;
@@ -232,7 +232,7 @@ namespace Optimist
 
         #region IToolbarActions Members
        
-        private void m_Navigatie_JobSelected(object source, IJob job)
+        private void NavigationMenu_JobSelected(object source, IJob job)
         {
             // EndEdit runs before m_job is replaced so that pending edits are written to the
             // previously selected job, not to the new one.
@@ -802,11 +802,8 @@ namespace Optimist
             // 
             this.mnuProfielVerwijderen.Image = ((System.Drawing.Image)(resources.GetObject("mnuProfielVerwijderen.Image")));
             this.mnuProfielVerwijderen.Name = "mnuProfielVerwijderen";
-            this.mnuProfielVerwijderen.ShortcutKeys = ((System.Windows.Forms.Keys)((((((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift)
-                        | System.Windows.Forms.Keys.Space)
-                        | System.Windows.Forms.Keys.Back)
-                        | System.Windows.Forms.Keys.MButton)
-                        | System.Windows.Forms.Keys.RButton)));
+            this.mnuProfielVerwijderen.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift)
+                        | System.Windows.Forms.Keys.Delete)));
             this.mnuProfielVerwijderen.Size = new System.Drawing.Size(220, 22);
             this.mnuProfielVerwijderen.StandardIcon = Optimist.ui.optStdIcon.Delete;
             this.mnuProfielVerwijderen.Text = "&Profiel verwijderen";

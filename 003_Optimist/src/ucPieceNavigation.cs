@@ -144,7 +144,7 @@ namespace Optimist {
         CurrencyManager cm = (CurrencyManager)( BindingContext[m_oProject.Jobs]);
         cm.Refresh();
         if (newJob != null) {
-          this.listBox1.SelectedItem = (object)newJob;
+          this.listBox1.SelectedItem = newJob;
           SetActiveJob(newJob);
         } else if (iSelectIndex == -1 || IndexIsActive(iSelectIndex)) {
           if (m_ActiveJob != null) {

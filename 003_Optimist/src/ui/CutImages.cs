@@ -28,21 +28,21 @@ namespace  Optimist.ui
 
             // The left picture is drawn at x 0 and the right one straight after it, leaving 3
             // blank pixels on the right. Two 20-pixel pictures give 43.
-            int iIWidth = iLeftWidth + iRightWidth + 3;
+            int iImageWidth = iLeftWidth + iRightWidth + 3;
 
             // Height comes from the left picture if present, otherwise the right one, plus 1. With
             // neither picture the result is a blank 3 x 1 bitmap.
-            int iIHeight = 1;
+            int iImageHeight = 1;
             if (imageLeft != null)
             {
-                iIHeight += imageLeft.Height;
+                iImageHeight += imageLeft.Height;
             }
             else if (imageRight != null)
             {
-                iIHeight += imageRight.Height;
+                iImageHeight += imageRight.Height;
             }
 
-            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(iIWidth, iIHeight);
+            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(iImageWidth, iImageHeight);
             System.Drawing.Graphics gr = System.Drawing.Graphics.FromImage(bmp);
             gr.Clear(System.Drawing.Color.White);
 

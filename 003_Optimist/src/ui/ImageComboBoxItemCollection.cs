@@ -74,8 +74,7 @@ namespace Optimist.ui
 
         int IList.Add(object item)
         {
-            ImageComboBoxItem comboItem = (ImageComboBoxItem)item;
-            return this.Add(comboItem);
+            return this.Add((ImageComboBoxItem)item);
         }
 
         bool IList.IsFixedSize
@@ -93,8 +92,7 @@ namespace Optimist.ui
 
         void IList.Insert(int index, object item)
         {
-            ImageComboBoxItem comboItem = (ImageComboBoxItem)item;
-            this.Insert(index, comboItem);
+            this.Insert(index, (ImageComboBoxItem)item);
         }
 
         void IList.Remove(object item)

@@ -63,10 +63,10 @@ namespace Optimist.ui
 
             // First calculate the height of the output
             float needed_height = printer.CalculatePrintHeight(g, pictureBox1.ClientRectangle.Width);
-            foreach (var printer2 in _extraPrinters)
+            foreach (var extraPrinter in _extraPrinters)
             {
-                printer2.BaseFont = myFont;
-                needed_height += printer2.CalculatePrintHeight(g, pictureBox1.ClientRectangle.Width);
+                extraPrinter.BaseFont = myFont;
+                needed_height += extraPrinter.CalculatePrintHeight(g, pictureBox1.ClientRectangle.Width);
             }
             // Five extra pixels are added below the measured content.
             var height = Math.Max(ClientSize.Height, (int)needed_height+5);
@@ -88,8 +88,8 @@ namespace Optimist.ui
 
             var no_overflow = false;
             printer.PrintOrderPage(g, ref area, ref no_overflow);
-            foreach (var printer2 in _extraPrinters)
-                printer2.PrintPage(g, ref area, ref no_overflow);
+            foreach (var extraPrinter in _extraPrinters)
+                extraPrinter.PrintPage(g, ref area, ref no_overflow);
 
             g.Dispose();
             myFont.Dispose();

@@ -28,7 +28,7 @@ namespace Optimist.Class.Control
                     // through the setter are not passed on by UnitsChanged.
                     _units.UnitsChanged += new UnitChangedHandler(_units_UnitsChanged);
                 }
-                return (IUnitSettings)_units; 
+                return _units; 
             }
             set { _units = value; }
         }

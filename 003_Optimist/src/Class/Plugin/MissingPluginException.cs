@@ -10,10 +10,10 @@ namespace Optimist.Class.Plugin {
       /// <summary>
       /// Keeps the underlying failure as InnerException.
       /// </summary>
-      public MissingPluginException(string p, Exception e) : base(p, e) {
+      public MissingPluginException(string message, Exception innerException) : base(message, innerException) {
       }
 
-      public MissingPluginException(string p) : base(p) {
+      public MissingPluginException(string message) : base(message) {
       }
 
       public MissingPluginException() {

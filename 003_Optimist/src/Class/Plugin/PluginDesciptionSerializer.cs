@@ -59,8 +59,7 @@ namespace Optimist.Class.Plugin
 
         internal static string ToXmlString(List<PluginDescription> descriptions)
         {
-            XmlDocument xmlDoc = CreateXmlDoc(descriptions);
-            return xmlDoc.OuterXml;
+            return CreateXmlDoc(descriptions).OuterXml;
         }
 
         private static XmlDocument CreateXmlDoc(List<PluginDescription> descriptions)

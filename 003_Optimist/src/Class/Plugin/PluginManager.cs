@@ -139,8 +139,7 @@ namespace Optimist.Class.Plugin
                         // app. A plugin type lacking either constructor is skipped or logged by
                         // the catch blocks.
                         IOptimistPlugin plugin =  (IOptimistPlugin)Activator.CreateInstance(type);
-                        PluginDescription desc = CreateDescription(plugin);                        
-                        return desc;
+                        return CreateDescription(plugin);
                     }
                 }
             }

@@ -104,7 +104,7 @@ namespace Optimist.Class.Project
                 double total = 0.0d;
                 foreach (IPartSolution s in _solutions)
                 {
-                    total += ((double)s.Quantity) * s.Length;
+                    total += s.Quantity * s.Length;
                 }
                 return total;
             }

@@ -21,9 +21,9 @@ namespace Optimist.Class.Project
        private List<IPartCutList> CreateCutLists(Dictionary<double, IPartCutList> keyedCutlists)
         {
             List<IPartCutList> list = new List<IPartCutList>();
-            foreach (IPartCutList opval in keyedCutlists.Values)
+            foreach (IPartCutList cutList in keyedCutlists.Values)
             {
-                list.Add(opval);
+                list.Add(cutList);
             }
             return list;
         }        
@@ -33,10 +33,8 @@ namespace Optimist.Class.Project
             get
             {
                 List<double> tl = new List<double>();
-                double key;
-                foreach (double k in _keyedCutlists.Keys)
+                foreach (double key in _keyedCutlists.Keys)
                 {
-                    key = (double)k;
                     // Only the first solution decides whether a key is rest stock. The result is
                     // sorted ascending.
                     if (_keyedCutlists[key].Solutions.Count > 0 && _keyedCutlists[key].Solutions[0].IsFromReststock == false)
@@ -78,24 +76,24 @@ namespace Optimist.Class.Project
 
         public void AddSolution(ISolution sol)
         {
-            IPartCutList optimRun = null;
+            IPartCutList cutList = null;
             // A new key starts a CutList seeded with this solution. Otherwise the solution is
             // appended to the existing list for its key.
             if ((sol.IsFromReststock && !this._keyedCutlists.ContainsKey(0.0d)) || (!sol.IsFromReststock && !this._keyedCutlists.ContainsKey(sol.Length)))
             {
-                double p = 0;
+                double key = 0;
                 if(!sol.IsFromReststock)
-                    p = sol.Length;
-                optimRun = new CutList(sol);
-                this._keyedCutlists.Add(p, optimRun);
+                    key = sol.Length;
+                cutList = new CutList(sol);
+                this._keyedCutlists.Add(key, cutList);
             }
             else
             {
                 if (sol.IsFromReststock)
-                    optimRun = this._keyedCutlists[0.0d];
+                    cutList = this._keyedCutlists[0.0d];
                 else
-                    optimRun = this._keyedCutlists[sol.Length];
-                optimRun.Solutions.Add(new PartSolution(sol));
+                    cutList = this._keyedCutlists[sol.Length];
+                cutList.Solutions.Add(new PartSolution(sol));
             }
         }
 

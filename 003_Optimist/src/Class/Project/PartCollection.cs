@@ -36,11 +36,9 @@ namespace Optimist.Class.Project
         /// </summary>
         public PartCollection(IPartCollection source) : this()
         {
-            IPart dest;
-            foreach (IPart sourcePart in (IEnumerable<IPart>)source)
+            foreach (IPart sourcePart in source)
             {
-                dest = sourcePart.CreateCopy();
-                Add(dest);
+                Add(sourcePart.CreateCopy());
             }
         }
 
@@ -79,12 +77,12 @@ namespace Optimist.Class.Project
                 return false;
             }
 
-            if (((ICollection<IPart>)partToCompare).Count != Count)
+            if (partToCompare.Count != Count)
             {
                 return false;
             }
 
-            for (int idx = 0; idx < ((ICollection<IPart>)partToCompare).Count; idx++)
+            for (int idx = 0; idx < partToCompare.Count; idx++)
             {
                 if (!partToCompare[idx].Equals(_parts[idx]))
                 {
@@ -104,7 +102,7 @@ namespace Optimist.Class.Project
 
         public void Add(IPart item)
         {
-            _parts.Add((IOptimizable)item);
+            _parts.Add(item);
             ((INotifyPropertyChanged)item).PropertyChanged += Part_PropertyChanged;
 
             NotifyChanged("List");
@@ -124,12 +122,12 @@ namespace Optimist.Class.Project
 
         public bool Contains(IPart item)
         {
-            return _parts.Contains((IOptimizable)item);
+            return _parts.Contains(item);
         }
 
         public void CopyTo(IPart[] array, int arrayIndex)
         {
-            _parts.CopyTo((IOptimizable[])array, arrayIndex);
+            _parts.CopyTo(array, arrayIndex);
         }
 
         public int Count
@@ -149,7 +147,7 @@ namespace Optimist.Class.Project
         public bool Remove(IPart item)
         {
             ((INotifyPropertyChanged)item).PropertyChanged -= Part_PropertyChanged;
-            bool result = _parts.Remove((IOptimizable)item);
+            bool result = _parts.Remove(item);
 
             NotifyChanged("List");
 
@@ -226,7 +224,7 @@ namespace Optimist.Class.Project
             set
             {
                 ((INotifyPropertyChanged)_parts[index]).PropertyChanged -= Part_PropertyChanged;
-                _parts[index] = (IOptimizable)value;
+                _parts[index] = value;
                 ((INotifyPropertyChanged)value).PropertyChanged += Part_PropertyChanged;
 
                 NotifyChanged("List");

@@ -11,9 +11,9 @@ namespace Optimist.Class.Project
     {
 
         IEnumerator<OptimistCore.IOptimizable> _enum;
-        public PartEnumerator(List<OptimistCore.IOptimizable> _parts)
+        public PartEnumerator(List<OptimistCore.IOptimizable> parts)
         {
-            _enum = _parts.GetEnumerator();
+            _enum = parts.GetEnumerator();
         }
 
         public IPart Current

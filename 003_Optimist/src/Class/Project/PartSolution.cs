@@ -60,9 +60,8 @@ namespace Optimist.Class.Project
 
         public override string ToString()
         {
-            string s = this.Quantity.ToString() 
+            return this.Quantity.ToString() 
                 + ": "+ this.Parts.ToString();
-            return s;
         }
     }
 }
