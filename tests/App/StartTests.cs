@@ -151,7 +151,7 @@ namespace Optimist.Tests.App
             var menu = (MenuStrip)form.Controls.Find("menuStrip1", true)[0];
             // As a validation problem on the page shown brings that page up once more.
             MethodInfo activate = typeof(frmOptimist).GetMethod("ActivatePage", BindingFlags.Instance | BindingFlags.NonPublic);
-            FieldInfo status = typeof(OptimistPage).GetField("_statusMessage", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo status = typeof(OptimistPage).GetField("StatusMessage", BindingFlags.Instance | BindingFlags.NonPublic);
             try
             {
                 for (int i = 0; i < 2; i++)

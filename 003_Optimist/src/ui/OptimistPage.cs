@@ -4,7 +4,6 @@
 
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
@@ -30,38 +29,7 @@ namespace Optimist.ui
     };
 
 
-    private StatusHandler _statusMessage;
-    internal event StatusHandler StatusMessage
-    {
-      add
-      {
-        StatusHandler statusMessage;
-        StatusHandler statusMessage2 = this._statusMessage;
-        do
-        {
-          statusMessage = statusMessage2;
-          StatusHandler handler3 = (StatusHandler) Delegate.Combine(statusMessage, value);
-          // Lock-free subscribe: if another thread changed the handler list between the read and
-          // the swap, the exchange fails and the loop retries with the fresh list, so no
-          // subscription is lost.
-          statusMessage2 = Interlocked.CompareExchange<StatusHandler>(ref this._statusMessage, handler3, statusMessage);
-        }
-        while (statusMessage2 != statusMessage);
-      }
-      remove
-      {
-        StatusHandler statusMessage;
-        StatusHandler statusMessage2 = this._statusMessage;
-        do
-        {
-          statusMessage = statusMessage2;
-          StatusHandler handler3 = (StatusHandler) Delegate.Remove(statusMessage, value);
-          // Same retry loop for unsubscribing, so a concurrent add or remove is never overwritten.
-          statusMessage2 = Interlocked.CompareExchange<StatusHandler>(ref this._statusMessage, handler3, statusMessage);
-        }
-        while (statusMessage2 != statusMessage);
-      }
-    }
+    internal event StatusHandler StatusMessage;
 
     private EnumPageType _pageType = EnumPageType.None;
     private Control _navigationMenu;
@@ -218,8 +186,8 @@ namespace Optimist.ui
     protected void SendStatus(string status, bool isError)
     {
       // With no subscribers the message is dropped.
-      if (_statusMessage != null)
-        _statusMessage(this, new StatusEventArgs(status, isError));
+      if (StatusMessage != null)
+        StatusMessage(this, new StatusEventArgs(status, isError));
     }
 
     internal virtual bool ProjectValidationNeeded

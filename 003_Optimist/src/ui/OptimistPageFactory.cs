@@ -19,9 +19,9 @@ namespace Optimist.ui
         /// The app argument is used only when a page is first created; later calls ignore it. Any
         /// type not listed, None included, throws.
         /// </summary>
-        internal static OptimistPage CreatePage(OptimistPage.EnumPageType iType, Optimist.Class.IApplication app)
+        internal static OptimistPage CreatePage(OptimistPage.EnumPageType pageType, Optimist.Class.IApplication app)
         {
-            switch (iType)
+            switch (pageType)
             {
                 case OptimistPage.EnumPageType.Project:
                     if (m_ProjectInput == null)

@@ -52,13 +52,12 @@ namespace Optimist.ui
         /// </summary>
         internal float CalculatePrintHeight(Graphics graphics, float width, bool drawDebug = false)
         {
-            bool resultaat = false;
+            bool partCompleted = false;
             RectangleF printGebied = new RectangleF(0, 0, width, float.MaxValue);
             int currentCutList = 0;
             int currentSolution = 0;
             int currentJob = 0;
-            float printHoogte = Print(graphics, ref printGebied, ref resultaat, true, ref currentCutList, ref currentSolution, ref currentJob);
-            return printHoogte;
+            return Print(graphics, ref printGebied, ref partCompleted, true, ref currentCutList, ref currentSolution, ref currentJob);
         }
 
         internal void PrintOptimizationPage(Graphics graphics, ref RectangleF printArea, ref bool partCompleted)
@@ -220,8 +219,7 @@ namespace Optimist.ui
                 print += " - " + Strings.T("Verstekbesparing") + ":" + job.Profile.OptimizeSettings.ConnectionSavings.ToString();
             }
 
-            Single headerHoogte = PrintUtil.DrawHeaderString(graphics, print, _font, false, ref printArea, false, alleenMeten);
-            return headerHoogte;
+            return PrintUtil.DrawHeaderString(graphics, print, _font, false, ref printArea, false, alleenMeten);
         }
 
         private Single MeetHeaderHoogte(Graphics graphics, RectangleF printArea, IJob job, IPartCutList activeCutList)
@@ -233,7 +231,7 @@ namespace Optimist.ui
         private Single PrintSamenvatting(Graphics graphics, ref RectangleF printArea, IJob job, IPartCutList activeCutList, bool alleenMeten)
         {
             //Print nu de aantal, verlies enzo.
-            Single samenvatting = 0;
+            Single samenvattingHoogte = 0;
 
             //Maak een samenvatting.
             string sText = activeCutList.TotalLengths.ToString() + " " + Strings.T("Lengtes") + ", " + Strings.T("Verlies") + ": " + activeCutList.WastePercentage.ToString("0.0") + "%";
@@ -251,21 +249,21 @@ namespace Optimist.ui
 
             //Print gewoon de summary zonder extra opmaak...
             using (var format = new StringFormat(StringFormatFlags.LineLimit))
-                samenvatting = PrintUtil.DrawString(graphics, sText, _font, ref printArea, format, alleenMeten);
+                samenvattingHoogte = PrintUtil.DrawString(graphics, sText, _font, ref printArea, format, alleenMeten);
 
             // The area is only reduced when really drawing, so measuring leaves it unchanged.
             if (!alleenMeten)
             {
-                printArea = PrintUtil.TrimArea(printArea, samenvatting);
+                printArea = PrintUtil.TrimArea(printArea, samenvattingHoogte);
             }
             // When the area can still hold it, the returned height is doubled, leaving one blank
             // line's room after the summary. Example: a 12 high line returns 24.
-            if (printArea.Height >= samenvatting)
+            if (printArea.Height >= samenvattingHoogte)
             {
-                samenvatting *= 2;
+                samenvattingHoogte *= 2;
             }
 
-            return samenvatting;
+            return samenvattingHoogte;
         }
 
         #endregion

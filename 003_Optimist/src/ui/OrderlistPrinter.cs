@@ -64,8 +64,8 @@ namespace Optimist.ui
         {
             RectangleF printarea = new RectangleF(0, 0, width, float.MaxValue);
 
-            bool b = false;
-            return Print(graphics, ref printarea, ref b, true);
+            bool partCompleted = false;
+            return Print(graphics, ref printarea, ref partCompleted, true);
         }
 
         internal bool MetPrijs

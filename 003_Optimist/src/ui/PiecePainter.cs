@@ -50,10 +50,10 @@ namespace Optimist.ui
 
                 g.DrawString(_formatter.PieceFormat(piece.Length), _font, Brushes.Black, x + PieceWidth / 2f, y + PieceHeight / 2f, _formatCenter);
 
-                PointF pArT = ToPoint(true, x, DeltaXTop(cutleft), y);
-                PointF pArB = ToPoint(true, x, DeltaXBottom(cutleft), y + PieceHeight);
-                PointF pAanT = ToPoint(false, x, DeltaXTop(cutright), y);
-                PointF pAanB = ToPoint(false, x, DeltaXBottom(cutright), y + PieceHeight);
+                PointF pLeftTop = ToPoint(true, x, DeltaXTop(cutleft), y);
+                PointF pLeftBottom = ToPoint(true, x, DeltaXBottom(cutleft), y + PieceHeight);
+                PointF pRightTop = ToPoint(false, x, DeltaXTop(cutright), y);
+                PointF pRightBottom = ToPoint(false, x, DeltaXBottom(cutright), y + PieceHeight);
                 // For these end types the end line is left out and only the top and bottom lines
                 // reach that end.
                 bool isOpenLeft = cutleft == cut_type._45opHoek ||
@@ -64,22 +64,22 @@ namespace Optimist.ui
                                   cutright == cut_type.IGNORE;
                 if (isOpenLeft && isOpenRight) // alleen bovenste en onderste lijn
                 {
-                    g.DrawLine(Pens.Black, pArT, pAanT);
-                    g.DrawLine(Pens.Black, pArB, pAanB);
+                    g.DrawLine(Pens.Black, pLeftTop, pRightTop);
+                    g.DrawLine(Pens.Black, pLeftBottom, pRightBottom);
                 }
                 else if (isOpenLeft)
                 {
-                    PointF[] points = new PointF[] { pArT, pAanT, pAanB, pArB };
+                    PointF[] points = new PointF[] { pLeftTop, pRightTop, pRightBottom, pLeftBottom };
                     g.DrawLines(Pens.Black, points);
                 }
                 else if (isOpenRight)
                 {
-                    PointF[] points = new PointF[] { pAanB, pArB, pArT, pAanT };
+                    PointF[] points = new PointF[] { pRightBottom, pLeftBottom, pLeftTop, pRightTop };
                     g.DrawLines(Pens.Black, points);
                 }
                 else
                 {
-                    PointF[] points = new PointF[] { pArT, pAanT, pAanB, pArB, pArT };
+                    PointF[] points = new PointF[] { pLeftTop, pRightTop, pRightBottom, pLeftBottom, pLeftTop };
                     g.DrawPolygon(Pens.Black, points);
                 }
 

@@ -212,31 +212,31 @@ namespace Optimist.ui
             if (_currentpage != null)
             {
                 // make sure the project is valid
-                ProjectValidator _validator = new ProjectValidator();
+                ProjectValidator validator = new ProjectValidator();
 
                 // Only pages that need a valid project block on errors. Warnings are shown, but
                 // editing still starts.
-                if (_currentpage.ProjectValidationNeeded && !_validator.Validate(_applicationController.Project))
+                if (_currentpage.ProjectValidationNeeded && !validator.Validate(_applicationController.Project))
                 {
                     // search the relevant page and activate
-                    FocusValidationProblem(_validator.ValidationErrors, true);
+                    FocusValidationProblem(validator.ValidationErrors, true);
                 }
                 else
                 {
                     // send a warning!
-                    if (_validator.ValidationWarnings.Count > 0)
-                        ShowValidationWarning(_validator.ValidationWarnings);
+                    if (validator.ValidationWarnings.Count > 0)
+                        ShowValidationWarning(validator.ValidationWarnings);
 
                     try
                     {
                         _currentpage.StartEdit();
                     }
-                    catch (LocatablePieceException exc2)
+                    catch (LocatablePieceException exc)
                     {
                         // A LocatablePieceException is turned into a validation problem so the
                         // user is taken to the piece. If it cannot be located it is rethrown to
                         // the caller.
-                        var problem = ValidationProblemFactory.CreateProblem(exc2);
+                        var problem = ValidationProblemFactory.CreateProblem(exc);
                         if (problem != null)
                             FocusValidationProblem(problem, true);
                         else throw;
@@ -363,7 +363,7 @@ namespace Optimist.ui
                 // into the project while the page still exists.
                 _applicationController.Interface.EndEdit();
 
-                _currentpage.StatusMessage -= new StatusHandler(m_oCurrentpage_StatusMessage);
+                _currentpage.StatusMessage -= new StatusHandler(_currentpage_StatusMessage);
                 this.RemoveMenus(_currentpage.Menus);
                 RemoveToolbarItems(_currentpage.ToolbarItems);
 
@@ -376,16 +376,16 @@ namespace Optimist.ui
             if (_currentpage == null || _currentpage.PageType != pageType || force)
             {
                 // validate project
-                ProjectValidator _validator = new ProjectValidator();
+                ProjectValidator validator = new ProjectValidator();
 
                 OptimistPage page = OptimistPageFactory.CreatePage(pageType, _applicationController);
 
                 // If validation fails, FocusValidationProblem selects the page of the problem,
                 // which can call back into ActivatePage for another page type.
-                if (page.ProjectValidationNeeded && !_validator.Validate(_applicationController.Project))
+                if (page.ProjectValidationNeeded && !validator.Validate(_applicationController.Project))
                 {
                     // search the relevant page and activate
-                    FocusValidationProblem(_validator.ValidationErrors, true);
+                    FocusValidationProblem(validator.ValidationErrors, true);
                 }
                 else
                 {
@@ -402,12 +402,12 @@ namespace Optimist.ui
                         // the current page, such as StartEditActivePage, see the new page rather
                         // than the old one.
                         _currentpage = page;
-                        _currentpage.StatusMessage += new StatusHandler(m_oCurrentpage_StatusMessage);
+                        _currentpage.StatusMessage += new StatusHandler(_currentpage_StatusMessage);
                         _applicationController.Interface.StartEdit();
                     }
-                    catch (LocatablePieceException exc2)
+                    catch (LocatablePieceException exc)
                     {
-                        var problem = ValidationProblemFactory.CreateProblem(exc2);
+                        var problem = ValidationProblemFactory.CreateProblem(exc);
                         if (problem != null)
                             FocusValidationProblem(problem, true);
                         else
@@ -421,7 +421,7 @@ namespace Optimist.ui
             }
         }
 
-        void m_oCurrentpage_StatusMessage(object sender, StatusEventArgs e)
+        void _currentpage_StatusMessage(object sender, StatusEventArgs e)
         {
             SetStatus(e.Message);
         }
@@ -885,9 +885,9 @@ namespace Optimist.ui
                 }
             }
         }
-        private void SetStatus(string p)
+        private void SetStatus(string message)
         {
-            this.lblStatus.Text = p;
+            this.lblStatus.Text = message;
         }
 
         private void mnuSaveAs_Click(object sender, EventArgs e)

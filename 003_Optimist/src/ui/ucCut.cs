@@ -178,11 +178,11 @@ namespace Optimist.ui
             {
                 // A type not in the list leaves the selection unchanged. A match that changes the
                 // index raises CutChanged.
-                foreach (ImageComboBoxItem tcti in imageComboBox1.Items)
+                foreach (ImageComboBoxItem item in imageComboBox1.Items)
                 {
-                    if (tcti.CutType == value)
+                    if (item.CutType == value)
                     {
-                        imageComboBox1.SelectedItem = tcti;
+                        imageComboBox1.SelectedItem = item;
                         break;
                     }
                 }
@@ -200,11 +200,11 @@ namespace Optimist.ui
             }
             set
             {
-                foreach (ImageComboBoxItem tcti in imageComboBox2.Items)
+                foreach (ImageComboBoxItem item in imageComboBox2.Items)
                 {
-                    if (tcti.CutType == value)
+                    if (item.CutType == value)
                     {
-                        imageComboBox2.SelectedItem = tcti;
+                        imageComboBox2.SelectedItem = item;
                         break;
                     }
                 }

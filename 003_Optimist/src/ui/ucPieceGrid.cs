@@ -88,8 +88,7 @@ namespace Optimist.ui
 
         private int ResizeLines()
         {
-            int linewidth = -1;
-            linewidth = LineWidth();
+            int linewidth = LineWidth();
             // -1 is treated as "no width", and the lines are then left unchanged.
             if (linewidth != -1)
             {

@@ -187,10 +187,10 @@ namespace Optimist.ui {
             }
 
             int i = 0;
-            IOptimizeTarget oLine;
+            IOptimizeTarget oLinePart;
             foreach (IOptimizeTarget oPart in m_colInputPieces) {
-                oLine = m_lstLines[i++].Part;
-                if (oLine.Quantity != oPart.Quantity || oLine.Length != oPart.Length) {
+                oLinePart = m_lstLines[i++].Part;
+                if (oLinePart.Quantity != oPart.Quantity || oLinePart.Length != oPart.Length) {
                     return true;
                 }
             }

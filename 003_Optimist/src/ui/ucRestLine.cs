@@ -20,28 +20,28 @@ namespace Optimist.ui {
 
         public event ChangeRestline ChangeRestline {
             add {
-                ChangeRestlineHandler = (ChangeRestline) Delegate.Combine(ChangeRestlineHandler, value);
+                ChangeRestlineHandler += value;
             }
             remove {
-                ChangeRestlineHandler = (ChangeRestline)Delegate.Remove(ChangeRestlineHandler, value);
+                ChangeRestlineHandler -= value;
             }
         }
 
         public event EventHandler EmptyChanged {
             add {
-                EmptyChangedHandler = (EventHandler)Delegate.Combine(EmptyChangedHandler, value);
+                EmptyChangedHandler += value;
             }
             remove {
-                EmptyChangedHandler = (EventHandler)Delegate.Remove(EmptyChangedHandler, value);
+                EmptyChangedHandler -= value;
             }
         }
 
         public event EventHandler Changed {
             add {
-                ChangedHandler = (EventHandler)Delegate.Combine(ChangedHandler, value);
+                ChangedHandler += value;
             }
             remove {
-                ChangedHandler = (EventHandler)Delegate.Remove(ChangedHandler, value);
+                ChangedHandler -= value;
             }
         }
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Gettext.Cs;
 using Optimist.Class;
-using common = OptimistCore;
 
 namespace Optimist.ui.Pages
     {
@@ -331,7 +330,7 @@ namespace Optimist.ui.Pages
                 control.Focus();
             }
 
-        internal void FocusRest(common.IOptimizeTarget iRestBar)
+        internal void FocusRest(OptimistCore.IOptimizeTarget iRestBar)
             {
             this.tabCtl.SelectedTab = this.tabRest;
 
@@ -342,7 +341,7 @@ namespace Optimist.ui.Pages
             // Same enable-and-focus rule as the bundle box.
             this.txtBesparing.Enabled = this.chkConnect.Checked;
             if (this.txtBesparing.CanFocus)
-                this.txtBesparing.Focus(); ;
+                this.txtBesparing.Focus();
             }
 
         protected override void Dispose(bool disposing)

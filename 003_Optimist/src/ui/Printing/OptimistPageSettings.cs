@@ -73,13 +73,13 @@ namespace Optimist.ui.Printing
 			defaultSettings.Landscape = Landscape;
 
 			PrinterUnit defaultUnits = GetUnits(doc);
-			defaultSettings.Margins.Top = ToPrinterUntits(MarginTop, defaultUnits);
-			defaultSettings.Margins.Bottom = ToPrinterUntits(MarginBottom, defaultUnits);
-			defaultSettings.Margins.Left = ToPrinterUntits(MarginLeft, defaultUnits);
-			defaultSettings.Margins.Right = ToPrinterUntits(MarginRight, defaultUnits);
+			defaultSettings.Margins.Top = ToPrinterUnits(MarginTop, defaultUnits);
+			defaultSettings.Margins.Bottom = ToPrinterUnits(MarginBottom, defaultUnits);
+			defaultSettings.Margins.Left = ToPrinterUnits(MarginLeft, defaultUnits);
+			defaultSettings.Margins.Right = ToPrinterUnits(MarginRight, defaultUnits);
 		}
 
-		private int ToPrinterUntits(double margin, PrinterUnit targetPrinterUnits)
+		private int ToPrinterUnits(double margin, PrinterUnit targetPrinterUnits)
 		{
 			// Margins are kept in millimetres; times 100 gives hundredths of a millimetre for the
 			// converter. Example: 10 mm becomes 1000, then in Display units about 39. The cast

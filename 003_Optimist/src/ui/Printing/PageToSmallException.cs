@@ -7,6 +7,6 @@ namespace Optimist.ui.Printing
     /// </summary>
     class PageToSmallException : Exception
     {
-        internal PageToSmallException(string p) : base(p) { }
+        internal PageToSmallException(string message) : base(message) { }
     }
 }

@@ -127,7 +127,6 @@ namespace Optimist.ui.Printing
 				string nummer = profile.OrderCode;
 				string color = profile.Color;
 				string naam = profile.Name;
-				string listname = profile.ListName;
 
 				AddRow(colPrinter, false, naam, nummer, color, PartsString(jobStatistics.TotalPartCount, jobStatistics.TotalLength), WasteString(jobStatistics.WastePercentage, jobStatistics.WasteCost) );
 				// Underlining columns 3 to 5 of the last job row puts a line above the part and

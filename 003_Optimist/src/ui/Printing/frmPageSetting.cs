@@ -30,14 +30,14 @@ namespace Optimist.ui.Printing
         private RadioButton rbStaand;
         private RadioButton rbLiggend;
         private Label lblMarges;
-        private Label lblRechts;
+        private Label lblLinks;
         private optNumericTextBox txtLinks;
         private optNumericTextBox txtRechts;
-        private Label label1;
+        private Label lblRechts;
         private optNumericTextBox txtBoven;
         private Label lblBoven;
         private optNumericTextBox txtOnder;
-        private Label label3;
+        private Label lblOnder;
         private Button btnOk;
         private Button btnCancel;
 
@@ -172,36 +172,36 @@ namespace Optimist.ui.Printing
             settings.PaperSizeName = (string) this.cmbFormaat.SelectedItem;
         }
 
-        private double ToUiUnits(double p)
+        private double ToUiUnits(double millimetres)
         {
-            double num;
+            double uiValue;
             if (this._isMetricUI)
             {
-                num = p;
+                uiValue = millimetres;
             }
             else
             {
-                num = p / 25.4;
+                uiValue = millimetres / 25.4;
             }
-            return num;
+            return uiValue;
         }
 
         /// <summary>
         /// Margins are stored in millimetres, so inch input is multiplied by 25.4 (0.5 in becomes
         /// 12.7 mm). Metric input passes through unchanged.
         /// </summary>
-        private double FromUiUnits(double p)
+        private double FromUiUnits(double uiValue)
         {
-            double num;
+            double millimetres;
             if (this._isMetricUI)
             {
-                num = p;
+                millimetres = uiValue;
             }
             else
             {
-                num = p * 25.4;
+                millimetres = uiValue * 25.4;
             }
-            return num;
+            return millimetres;
         }
 
         internal string PrinterName
@@ -242,14 +242,14 @@ namespace Optimist.ui.Printing
             this.rbStaand = new RadioButton();
             this.rbLiggend = new RadioButton();
             this.lblMarges = new Label();
-            this.lblRechts = new Label();
+            this.lblLinks = new Label();
             this.txtLinks = new optNumericTextBox();
             this.txtRechts = new optNumericTextBox();
-            this.label1 = new Label();
+            this.lblRechts = new Label();
             this.txtBoven = new optNumericTextBox();
             this.lblBoven = new Label();
             this.txtOnder = new optNumericTextBox();
-            this.label3 = new Label();
+            this.lblOnder = new Label();
             this.btnOk = new Button();
             this.btnCancel = new Button();
             base.SuspendLayout();
@@ -315,12 +315,12 @@ namespace Optimist.ui.Printing
             this.lblMarges.Size = new Size(0x30, 13);
             this.lblMarges.TabIndex = 8;
             this.lblMarges.Text = "Marges";
-            this.lblRechts.AutoSize = true;
-            this.lblRechts.Location = new Point(0x6f, 0x69);
-            this.lblRechts.Name = "lblRechts";
-            this.lblRechts.Size = new Size(0x20, 13);
-            this.lblRechts.TabIndex = 9;
-            this.lblRechts.Text = "Links";
+            this.lblLinks.AutoSize = true;
+            this.lblLinks.Location = new Point(0x6f, 0x69);
+            this.lblLinks.Name = "lblLinks";
+            this.lblLinks.Size = new Size(0x20, 13);
+            this.lblLinks.TabIndex = 9;
+            this.lblLinks.Text = "Links";
             this.txtLinks.AllowNegative = true;
             this.txtLinks.Integer = false;
             this.txtLinks.Location = new Point(0xa3, 0x66);
@@ -341,12 +341,12 @@ namespace Optimist.ui.Printing
             this.txtRechts.Size = new Size(0x2d, 20);
             this.txtRechts.TabIndex = 12;
             this.txtRechts.Value = 0.0;
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(0xe4, 0x69);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(0x29, 13);
-            this.label1.TabIndex = 11;
-            this.label1.Text = "Rechts";
+            this.lblRechts.AutoSize = true;
+            this.lblRechts.Location = new Point(0xe4, 0x69);
+            this.lblRechts.Name = "lblRechts";
+            this.lblRechts.Size = new Size(0x29, 13);
+            this.lblRechts.TabIndex = 11;
+            this.lblRechts.Text = "Rechts";
             this.txtBoven.AllowNegative = true;
             this.txtBoven.Integer = false;
             this.txtBoven.Location = new Point(0xa3, 0x7d);
@@ -373,12 +373,12 @@ namespace Optimist.ui.Printing
             this.txtOnder.Size = new Size(0x2d, 20);
             this.txtOnder.TabIndex = 0x10;
             this.txtOnder.Value = 0.0;
-            this.label3.AutoSize = true;
-            this.label3.Location = new Point(0xe4, 0x80);
-            this.label3.Name = "label3";
-            this.label3.Size = new Size(0x24, 13);
-            this.label3.TabIndex = 15;
-            this.label3.Text = "Onder";
+            this.lblOnder.AutoSize = true;
+            this.lblOnder.Location = new Point(0xe4, 0x80);
+            this.lblOnder.Name = "lblOnder";
+            this.lblOnder.Size = new Size(0x24, 13);
+            this.lblOnder.TabIndex = 15;
+            this.lblOnder.Text = "Onder";
             this.btnOk.DialogResult = DialogResult.OK;
             this.btnOk.Location = new Point(0xa3, 0x9d);
             this.btnOk.Name = "btnOk";
@@ -401,13 +401,13 @@ namespace Optimist.ui.Printing
             base.Controls.Add(this.btnCancel);
             base.Controls.Add(this.btnOk);
             base.Controls.Add(this.txtOnder);
-            base.Controls.Add(this.label3);
+            base.Controls.Add(this.lblOnder);
             base.Controls.Add(this.txtBoven);
             base.Controls.Add(this.lblBoven);
             base.Controls.Add(this.txtRechts);
-            base.Controls.Add(this.label1);
-            base.Controls.Add(this.txtLinks);
             base.Controls.Add(this.lblRechts);
+            base.Controls.Add(this.txtLinks);
+            base.Controls.Add(this.lblLinks);
             base.Controls.Add(this.lblMarges);
             base.Controls.Add(this.rbLiggend);
             base.Controls.Add(this.rbStaand);
@@ -451,11 +451,10 @@ namespace Optimist.ui.Printing
             rbStaand.Text = Strings.T("Staand");
             rbLiggend.Text = Strings.T("Liggend");
             lblMarges.Text = Strings.T("Marges");
-            // lblRechts is the caption of the left margin field, txtLinks.
-            lblRechts.Text = Strings.T("Links");
-            label1.Text = Strings.T("Rechts");
+            lblLinks.Text = Strings.T("Links");
+            lblRechts.Text = Strings.T("Rechts");
             lblBoven.Text = Strings.T("Boven");
-            label3.Text = Strings.T("Onder");
+            lblOnder.Text = Strings.T("Onder");
             btnOk.Text = Strings.T("Ok");
             btnCancel.Text = Strings.T("Annuleer");
             this.Text = Strings.T("Pagina instellingen");
